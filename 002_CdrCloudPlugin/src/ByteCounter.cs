@@ -1,0 +1,7 @@
+class ByteCounter
+{
+    /// <summary>
+    /// A long, so counts past the int range do not overflow.
+    /// </summary>
+    private long count;
+}

@@ -1,0 +1,33 @@
+/*
+ * About window code-behind. It holds a static class logger, a field for the host application's
+ * interop Application object and a debugText string. Both instance fields start null.
+ */
+using System.Drawing;
+using System.Windows;
+using System.Windows.Controls;
+using CdrCloudPlugin.Pay.dto;
+using CdrCloudPlugin.Pay;
+using Corel.Interop.VGCore;
+using CdrCloudPlugin.Sdk.ReleaseVersion.Dto.Output;
+using System.Windows.Media;
+using System.Net.NetworkInformation;
+using System.Windows.Media.Effects;
+using Newtonsoft.Json.Linq;
+using CdrCloudPlugin.Sdk.Util;
+using CdrCloudPlugin.Util;
+using FontFamily = System.Windows.Media.FontFamily;
+using Size = System.Windows.Size;
+using System.Windows.Threading;
+
+namespace CdrCloudPlugin
+{
+    /// <summary>
+    /// FrmAbout.xaml 的交互逻辑
+    /// </summary>
+    public partial class FrmAbout : Window
+    {
+        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+        private Corel.Interop.VGCore.Application corelApp;
+        private string debugText;
+    }
+}

@@ -1,0 +1,15 @@
+/*
+ * Static helper state: a class logger and one shared list of Rectangle shapes, created empty when
+ * the type loads.
+ */
+using System.Collections.Generic;
+using System.Windows.Shapes;
+
+namespace CdrCloudPlugin
+{
+    public class FrmAddPluginCategoryHelper
+    {
+        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+        private static readonly List<Rectangle> categoryRectangles = new List<Rectangle>();
+    }
+}

@@ -1,0 +1,10 @@
+/*
+ * Declares FrmAddPluginListHelper, which holds only a static NLog logger for the class.
+ */
+namespace CdrCloudPlugin
+{
+    public class FrmAddPluginListHelper
+    {
+        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+    }
+}

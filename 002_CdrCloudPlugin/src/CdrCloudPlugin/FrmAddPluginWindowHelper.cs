@@ -1,0 +1,10 @@
+/*
+ * Declares FrmAddPluginWindowHelper, which holds only a static NLog logger for the class.
+ */
+namespace CdrCloudPlugin
+{
+    public class FrmAddPluginWindowHelper
+    {
+        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+    }
+}

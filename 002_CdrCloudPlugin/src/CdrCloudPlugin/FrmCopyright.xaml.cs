@@ -1,0 +1,12 @@
+using System.Windows;
+
+namespace CdrCloudPlugin
+{
+    /// <summary>
+    /// FrmCopyright.xaml 的交互逻辑
+    /// </summary>
+    public partial class FrmCopyright : Window
+    {
+        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+    }
+}

@@ -1,0 +1,9 @@
+using System.Windows;
+using System.Windows.Media.Animation;
+
+namespace CdrCloudPlugin
+{
+    public partial class FrmGetInviteCode : Window
+    {
+    }
+}

@@ -1,0 +1,14 @@
+/*
+ * Helper class that holds only a class-level logger, named after the class by NLog.
+ */
+using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using NLog;
+using System.Windows;
+
+namespace CdrCloudPlugin
+{
+    public class FrmRenewPluginSaveHelper
+    {
+        private static readonly Logger Log = LogManager.GetCurrentClassLogger();
+    }
+}

@@ -1,0 +1,15 @@
+/*
+ * Declares ModuleLogHelper, which holds only a static NLog logger for the class.
+ */
+using System.IO.Compression;
+using System.Security.Cryptography;
+
+
+namespace CdrCloudPlugin
+{
+    public class ModuleLogHelper
+    {
+        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+
+    }
+}

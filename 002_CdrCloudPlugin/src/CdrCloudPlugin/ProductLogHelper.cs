@@ -1,0 +1,10 @@
+/*
+ * Declares ProductLogHelper, which holds only a static NLog logger for the class.
+ */
+namespace CdrCloudPlugin
+{
+    public class ProductLogHelper
+    { 
+        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger(); 
+    }
+}

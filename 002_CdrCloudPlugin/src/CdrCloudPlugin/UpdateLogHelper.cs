@@ -1,0 +1,10 @@
+/*
+ * Declares UpdateLogHelper, which holds only a static NLog logger for the class.
+ */
+namespace CdrCloudPlugin
+{
+    public class UpdateLogHelper
+    {
+        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+    }
+}

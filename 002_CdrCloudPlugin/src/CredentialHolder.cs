@@ -1,0 +1,9 @@
+/// <summary>
+/// Fields start null and nothing here assigns them.
+/// </summary>
+internal class CredentialHolder
+{
+    private string userName;
+    private string password;
+    private string host;
+}

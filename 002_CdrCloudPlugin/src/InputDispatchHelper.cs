@@ -1,0 +1,12 @@
+using System.Windows.Threading;
+using CdrCloudPlugin.Common;
+using Corel.Interop.VGCore;
+using NLog;
+
+class InputDispatchHelper
+{
+    /// <summary>
+    /// One NLog logger for this class, named after the class.
+    /// </summary>
+    private static Logger logger = LogManager.GetCurrentClassLogger();
+}

@@ -1,0 +1,7 @@
+internal class TimingSample
+{
+    /// <summary>
+    /// Long holds tick counts that would overflow int.
+    /// </summary>
+    private long ticks;
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Neither field is initialised here, so both strings start as null.
+/// </summary>
+internal class ProductInfo
+{
+    private string _name;
+    private string _value;
+}

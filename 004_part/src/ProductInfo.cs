@@ -1,0 +1,8 @@
+/// <summary>
+/// Name and version are both stored as plain strings and are never parsed.
+/// </summary>
+internal class ProductInfo
+{
+    private string name;
+    private string version;
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Until assigned, id is 0 and both strings are null.
+/// </summary>
+internal class SessionRecord
+{
+    private long id;
+    private string key;
+    private string value;
+}
