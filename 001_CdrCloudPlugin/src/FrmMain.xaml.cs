@@ -1,9 +1,9 @@
 /*
  * Runs the whole uninstall from one borderless form. The user types or picks reasons and optional
  * contact details, and the uninstall button drives a fixed sequence on the UI thread: it closes
- * the design application and the gateway, deletes the add-on and program folders, posts the
- * feedback, writes a help page to the desktop, schedules the uninstaller's own deletion and shuts
- * down. Waits between steps go through DispatcherUtil.Delay, which keeps pumping window messages.
+ * the design application, posts the feedback while the account and machine-code files still
+ * exist, closes the gateway, deletes the add-on and program folders, writes a help page to the
+ * desktop, schedules the uninstaller's own deletion and shuts down. Waits between steps go through DispatcherUtil.Delay, which keeps pumping window messages.
  * RemoveCcpPluginDirInCdr fills uninstalledAddonPathList, and CreateAndOpenHtmlFileInDesktop reads
  * it to choose which result the help page reports.
  */
@@ -132,6 +132,9 @@ namespace CdrCloudPlugin
                 btnUninstall.IsEnabled = false;
                 DispatcherUtil.Delay(100);
 
+                // 日志上报（删除目录之前，账号与机器码文件仍在）
+                SendUninstallReason();
+
                 // 清空输出列表
                 uninstalledAddonPathList.Clear();
 
@@ -143,9 +146,6 @@ namespace CdrCloudPlugin
                 RemoveGateway();
                 RemoveCcpPluginDirInCdr();
                 RemoveCcpDir();
-
-                // 日志上报
-                SendUninstallReason();
 
                 MessageBox.Show("卸载完成，感谢您的支持！欢迎再次使用新版本。\n\n如果 CorelDRAW 软件中有残留工具栏，请按住F8重启该 CorelDRAW 软件，在弹出的对话中选择重置工作区，即可解决！");
 

@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace CdrCloudPlugin
+{
+    public partial class App : Application
+    {
+    }
+}
