@@ -1,6 +1,4 @@
-using CdrCloudPlugin.Common;
 using AllaVel.CdrCloudPlugin.Sdk;
-using AllaVel.WpfControls;
 using NLog;
 using System.Net.Http;
 using System.Net.Http.Headers;

@@ -1,7 +1,7 @@
 /// <summary>
 /// All fifteen fields are private and start null until set elsewhere.
 /// </summary>
-internal class ConfigStrings
+internal partial class ConfigStrings
 {
     private string value1;
     private string value2;

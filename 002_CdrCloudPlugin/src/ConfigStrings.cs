@@ -1,4 +1,4 @@
-internal class ConfigStrings
+internal partial class ConfigStrings
 {
     /// <summary>
     /// These static fields are shared by every caller in the application domain, not per instance.

@@ -1,4 +1,3 @@
-using CdrCloudPlugin.Common;
 using Corel.Interop.VGCore;
 using NLog;
 using System.Windows;

@@ -2,8 +2,6 @@
  * Declares a static logger and imports the GongSolutions drag-and-drop namespaces.
  */
 using System.Windows;
-using GongSolutions.Wpf.DragDrop;
-using GongSolutions.Wpf.DragDrop.Utilities;
 using System.Windows.Controls;
 
 internal class DropHandler

@@ -1,10 +1,7 @@
 using CdrCloudPlugin;
-using CdrCloudPlugin.Common;
 using AllaVel.CdrCloudPlugin.Sdk;
 using System.Collections.Generic;
 using NLog;
-using AllaVel.WpfControls;
-using AllaVel.SerialNumber;
 using System.Windows;
 using Corel.Interop.VGCore;
 using System.Windows.Media.Animation;

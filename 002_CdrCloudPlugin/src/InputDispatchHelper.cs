@@ -1,5 +1,4 @@
 using System.Windows.Threading;
-using CdrCloudPlugin.Common;
 using Corel.Interop.VGCore;
 using NLog;
 

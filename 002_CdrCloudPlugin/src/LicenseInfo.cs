@@ -1,6 +1,6 @@
 using System;
 
-public class LicenseInfo
+public partial class LicenseInfo
 {
     public DateTime IssueDate;
 

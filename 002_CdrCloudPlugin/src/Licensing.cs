@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-public class LicenseInfo
+public partial class LicenseInfo
 {
     public int Build;
     public string Hwid;

@@ -6,21 +6,6 @@ internal class LogHolderOne
     private static readonly NLog.Logger logger;
 }
 
-internal class LogHolderTwo
-{
-    private static readonly NLog.Logger logger;
-}
-
-internal class LogHolderThree
-{
-    private static readonly NLog.Logger logger;
-}
-
-internal class LogHolderFour
-{
-    private static readonly NLog.Logger logger;
-}
-
 internal class LogHolderFive
 {
     private static readonly NLog.Logger logger;

@@ -1,4 +1,3 @@
-using CdrCloudPlugin.Common;
 using System.Security;
 using System.Windows;
 using NLog;

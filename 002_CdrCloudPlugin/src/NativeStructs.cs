@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-internal static class NativeStructs
+internal static partial class NativeStructs
 {
     /// <summary>
     /// Pack = 1 leaves no padding, so 2+2+4+4+4+2+2 makes exactly 20 bytes. Keep the field order,

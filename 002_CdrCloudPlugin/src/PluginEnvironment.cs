@@ -1,5 +1,4 @@
 using NLog;
-using CdrCloudPlugin.Common;
 using Corel.Interop.VGCore;
 using System.Windows;
 using System.Web.Script.Serialization;

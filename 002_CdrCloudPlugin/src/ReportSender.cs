@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using CdrCloudPlugin.Common;
 using NLog;
 using NLog.Targets.Wrappers;
 using System.Web.Script.Serialization;

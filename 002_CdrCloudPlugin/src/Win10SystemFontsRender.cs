@@ -107,7 +107,7 @@ internal class AppPaths
     /// </summary>
     public static string RootDirectory;
 }
-internal static class NativeStructs
+internal static partial class NativeStructs
 {
     /// <summary>
     /// Pack = 1 removes padding, so the size is the plain sum of 2+2+4+4+4+2+2, which is 20 bytes.

@@ -1,7 +1,7 @@
 /// <summary>
 /// Name and version are both stored as plain strings and are never parsed.
 /// </summary>
-internal class ProductInfo
+internal partial class ProductInfo
 {
     private string name;
     private string version;

@@ -1,7 +1,7 @@
 /// <summary>
 /// Until assigned, id is 0 and both strings are null.
 /// </summary>
-internal class SessionRecord
+internal partial class SessionRecord
 {
     private long id;
     private string key;

@@ -1,7 +1,7 @@
 /// <summary>
 /// Holds a session's ID, name, token, host, creation value and data as private fields.
 /// </summary>
-internal class SessionRecord
+internal partial class SessionRecord
 {
     #region Private Members
     private long _id;

@@ -402,6 +402,15 @@ public class CcpApi
     public static string CCP_MEMBER_EXPERIENCE_SUBMIT_URL =
         $"{CcpApi.PUBLIC_API_PREFIX_URL}/MemberCcpSurvey/submitExperienceSurvey";
 
+    public static string CCP_PLUGIN_GROUP_LIST_URL =
+        $"{CcpApi.PUBLIC_API_PREFIX_URL}/CdrCloudPluginGroup/getPluginGroupList";
+
+    public static string CCP_PLUGIN_GROUP_ADD_URL =
+        $"{CcpApi.PUBLIC_API_PREFIX_URL}/CdrCloudPluginGroup/addPluginGroup";
+
+    public static string CCP_PLUGIN_GROUP_MODIFY_URL =
+        $"{CcpApi.PUBLIC_API_PREFIX_URL}/CdrCloudPluginGroup/modifyPluginGroup";
+
     public static string CCP_GET_ACCESS_TOKEN_URL =
         $"{CcpApi.PUBLIC_API_PREFIX_URL}/MemberCcp/getAccessToken";
 

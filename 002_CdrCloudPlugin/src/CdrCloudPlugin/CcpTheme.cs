@@ -5,8 +5,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using CdrCloudPlugin.Converter;
-using CdrCloudPlugin.Sdk;
 using Microsoft.Win32;
 
 namespace CdrCloudPlugin;

@@ -5,10 +5,6 @@
  * after the item is bound again. Value-type members start at zero, false or Visible; reference
  * members start null.
  */
-using CdrCloudPlugin.Sdk.Member.Plugin.Dto.Output;
-using CdrCloudPlugin.Sdk.Member.MyPlugin.Dto.Output;
-using CdrCloudPlugin.Sdk.Member.MyCcpPlugin.Dto.Output;
-using CdrCloudPlugin.Sdk.Member.PluginWrap.Dto.Output;
 using System.Windows;
 using System.Windows.Media;
 

@@ -10,6 +10,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Net.Http;
 using System.Windows;
@@ -36,6 +37,20 @@ namespace CdrCloudPlugin
 
         public event PropertyChangedEventHandler PropertyChanged;
 
+        public string SubTitle
+        {
+            get { return subTitle; }
+            set
+            {
+                subTitle = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(SubTitle)));
+            }
+        }
+
+        public Brush BorderColor
+        {
+            get { return borderColor; }
+        }
     }
 
     /// <summary>
@@ -59,6 +74,62 @@ namespace CdrCloudPlugin
         private ObservableCollection<FreeToolImageItem> imageList;
         private int version;
 
+        public FreeToolImageListControl()
+        {
+            outerPanel = new StackPanel();
+            Content = outerPanel;
+            VerticalScrollBarVisibility = ScrollBarVisibility.Auto;
+        }
+
+        /// <summary>
+        /// 绑定图片列表，列表增删时同步更新视图
+        /// </summary>
+        public void SetItems(ObservableCollection<FreeToolImageItem> items)
+        {
+            if (imageList != null)
+            {
+                imageList.CollectionChanged -= ImageList_CollectionChanged;
+            }
+            imageList = items;
+            imageList.CollectionChanged += ImageList_CollectionChanged;
+            RefreshViews();
+        }
+
+        private void ImageList_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            RefreshViews();
+        }
+
+        /// <summary>
+        /// Disposes the views of removed items, creates views for new ones and lays them out in the
+        /// collection's order, so an item keeps one view while it stays in the list.
+        /// </summary>
+        private void RefreshViews()
+        {
+            version++;
+            foreach (FreeToolImageItem item in new List<FreeToolImageItem>(item2view.Keys))
+            {
+                if (!imageList.Contains(item))
+                {
+                    item2view[item].Dispose();
+                    item2view.Remove(item);
+                }
+            }
+
+            sortedItems.Clear();
+            sortedItems.AddRange(imageList);
+            outerPanel.Children.Clear();
+            foreach (FreeToolImageItem item in sortedItems)
+            {
+                if (!item2view.TryGetValue(item, out ImageItemView view))
+                {
+                    view = new ImageItemView(item);
+                    item2view[item] = view;
+                }
+                outerPanel.Children.Add(view.Child);
+            }
+        }
+
         private sealed partial class ImageItemView : IDisposable
         {
             private readonly FreeToolImageItem item;
@@ -69,6 +140,25 @@ namespace CdrCloudPlugin
             /// </summary>
             private readonly PropertyChangedEventHandler handler;
             private Border child;
+
+            public ImageItemView(FreeToolImageItem item)
+            {
+                this.item = item;
+                subText = new TextBlock { Text = item.SubTitle };
+                child = new Border { BorderBrush = item.BorderColor, BorderThickness = new Thickness(1), Child = subText };
+                handler = (sender, e) => subText.Text = item.SubTitle;
+                item.PropertyChanged += handler;
+            }
+
+            public Border Child
+            {
+                get { return child; }
+            }
+
+            public void Dispose()
+            {
+                item.PropertyChanged -= handler;
+            }
         }
     }
 }

@@ -5,16 +5,11 @@
 using System.Drawing;
 using System.Windows;
 using System.Windows.Controls;
-using CdrCloudPlugin.Pay.dto;
-using CdrCloudPlugin.Pay;
 using Corel.Interop.VGCore;
-using CdrCloudPlugin.Sdk.ReleaseVersion.Dto.Output;
 using System.Windows.Media;
 using System.Net.NetworkInformation;
 using System.Windows.Media.Effects;
 using Newtonsoft.Json.Linq;
-using CdrCloudPlugin.Sdk.Util;
-using CdrCloudPlugin.Util;
 using FontFamily = System.Windows.Media.FontFamily;
 using Size = System.Windows.Size;
 using System.Windows.Threading;

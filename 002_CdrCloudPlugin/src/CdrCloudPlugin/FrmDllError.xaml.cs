@@ -2,7 +2,6 @@
  * Window state for a plugin error notice. It holds the plugin record, log text, a status text that
  * starts with a fixed in-progress message, a DispatcherTimer and a closing flag that starts false.
  */
-using CdrCloudPlugin.Dao;
 using AllaVel.CdrCloudPlugin.Sdk;
 using Newtonsoft.Json;
 using NLog;

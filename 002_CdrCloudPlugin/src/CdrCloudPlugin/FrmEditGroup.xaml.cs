@@ -1,13 +1,11 @@
 /*
  * Group editing dialog state: a static NLog logger named after the class, and a DispatcherTimer.
  */
-using CorelDRAW;
 using AllaVel.CdrCloudPlugin.Sdk;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using NLog;
-using AllaVel.CdrCloudPlugin.Sdk.Model;
 using Newtonsoft.Json;
 using System.Windows.Controls.Primitives;
 using ZXing;

@@ -2,7 +2,6 @@
  * State for a feedback list window: a cache of feedback records that starts empty, an optional
  * bool callback, and a closing flag.
  */
-using CorelDRAW;
 using AllaVel.CdrCloudPlugin.Sdk;
 using NLog;
 using System;

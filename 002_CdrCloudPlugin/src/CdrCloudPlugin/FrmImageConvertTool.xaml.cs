@@ -4,7 +4,6 @@
  */
 using System.Collections.ObjectModel;
 using System.Windows;
-using CorelDRAW;
 using AllaVel.CdrCloudPlugin.Sdk;
 using NLog;
 

@@ -3,7 +3,6 @@
  * text as strings, a setup-check timer, a close flag, and two static bitmaps for the show and hide
  * password icons.
  */
-using CorelDRAW;
 using AllaVel.CdrCloudPlugin.Sdk;
 using NLog;
 using System.Security.Cryptography;

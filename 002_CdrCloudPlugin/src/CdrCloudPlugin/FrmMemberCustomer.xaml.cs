@@ -1,7 +1,6 @@
 /*
  * Window for customer records. It keeps the fetched customers in a list that starts empty.
  */
-using CorelDRAW;
 using AllaVel.CdrCloudPlugin.Sdk;
 using NLog;
 using System.Collections.Generic;

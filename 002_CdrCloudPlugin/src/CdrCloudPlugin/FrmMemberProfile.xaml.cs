@@ -1,4 +1,3 @@
-using CorelDRAW;
 using AllaVel.CdrCloudPlugin.Sdk;
 using Microsoft.Win32;
 using NLog;

@@ -2,7 +2,7 @@
  * Window state for moving plugin items into a group. It keeps the items being moved and the full
  * list of groups, which the group list box and the confirm and cancel buttons work with.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

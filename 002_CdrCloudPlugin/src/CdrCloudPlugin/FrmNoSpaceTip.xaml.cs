@@ -1,7 +1,7 @@
 /*
  * A small notice window with one tip label and an OK button, and no other state.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using System.Windows;
 using System.Windows.Controls;
 

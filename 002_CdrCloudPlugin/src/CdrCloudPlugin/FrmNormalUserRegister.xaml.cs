@@ -3,7 +3,7 @@
  * buffers beside the form controls. The password field has a PasswordBox, a plain TextBox and a
  * toggle button whose icon switches between two shared eye images.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using NLog;
 using System.Windows;
 using System.Windows.Controls;

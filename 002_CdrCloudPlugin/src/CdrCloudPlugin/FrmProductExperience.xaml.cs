@@ -3,7 +3,7 @@
  * buttons. It also holds state for an email input: its placeholder text, selection start and a
  * composition flag.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;

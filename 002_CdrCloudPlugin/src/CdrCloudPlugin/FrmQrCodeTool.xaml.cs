@@ -3,7 +3,7 @@
  * preview image. It keeps a dispatcher timer for throttling, the original logo bitmap and a loaded
  * flag.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows;

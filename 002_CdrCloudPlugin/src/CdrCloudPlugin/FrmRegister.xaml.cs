@@ -1,7 +1,7 @@
 /*
  * Registration window with a single submit button and a class logger.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using NLog;
 using System.Windows;
 using System.Windows.Controls;

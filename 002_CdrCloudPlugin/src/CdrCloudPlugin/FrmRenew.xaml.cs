@@ -2,7 +2,7 @@
  * Renewal window for one plugin item, showing its icon, plans, periods and price, with pay,
  * detail, cancel and close buttons.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;

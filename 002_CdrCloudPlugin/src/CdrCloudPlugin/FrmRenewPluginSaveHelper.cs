@@ -1,7 +1,7 @@
 /*
  * Helper class that holds only a class-level logger, named after the class by NLog.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using NLog;
 using System.Windows;
 

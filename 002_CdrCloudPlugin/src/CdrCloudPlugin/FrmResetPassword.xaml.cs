@@ -3,7 +3,7 @@
  * have a PasswordBox, a plain TextBox and a toggle button with an eye icon. String buffers hold
  * the account, both passwords and a reset key.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using NLog;
 using System.Windows;
 using System.Windows.Controls;

@@ -2,7 +2,7 @@
  * Account retrieval window with phone, code and email inputs, a result panel and text box for the
  * outcome, and three string buffers for what the user entered.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using NLog;
 using System.Windows;
 using System.Windows.Controls;

@@ -6,7 +6,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 
 namespace CdrCloudPlugin
 {

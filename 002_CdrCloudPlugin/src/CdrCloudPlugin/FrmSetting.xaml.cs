@@ -6,7 +6,7 @@
  * dictionary maps strings to shortcut entries, and each entry bundles a shortcut icon DTO with the
  * image, hint text and show-icon button that display it.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

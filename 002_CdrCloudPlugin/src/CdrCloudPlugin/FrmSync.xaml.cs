@@ -2,7 +2,7 @@
  * Sync progress window with status text, progress bar, percent label, cancel button and a button
  * panel. It keeps a static stopwatch, two dispatcher timers and a sync action that returns a bool.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using NLog;
 using System;
 using System.Diagnostics;

@@ -2,7 +2,7 @@
  * Window listing opened plugin windows in an items control, with retry, reload and close buttons.
  * It keeps a Func<bool> that checks and marks whether cancellation was requested.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using NLog;
 using System;
 using System.Windows;

@@ -3,7 +3,7 @@
  * and privacy controls. It has per-field string buffers and static eye icons for the password
  * toggle.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using NLog;
 using System.Windows;
 using System.Windows.Controls;

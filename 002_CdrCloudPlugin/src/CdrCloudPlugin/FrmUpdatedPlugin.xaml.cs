@@ -2,7 +2,7 @@
  * Window listing updated plugin names in a list box under a title and icon, with OK and close
  * buttons.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using NLog;
 using System.Collections.Generic;
 using System.Windows;

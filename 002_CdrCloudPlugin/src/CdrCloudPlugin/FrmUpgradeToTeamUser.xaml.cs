@@ -5,7 +5,7 @@
  */
 using System.Windows;
 using System.Windows.Controls;
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using NLog;
 
 namespace CdrCloudPlugin

@@ -2,7 +2,7 @@
  * Membership purchase window with a plan panel, price text, benefits, expiry label, auto-renew
  * check box, buy and close buttons, and a class logger.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using NLog;
 using System.Windows;
 using System.Windows.Controls;

@@ -7,7 +7,7 @@ using System.Collections;
 using System.IO;
 using System.Net.Http;
 using System.Net.Sockets;
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

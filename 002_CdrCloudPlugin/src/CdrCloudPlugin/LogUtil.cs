@@ -1,7 +1,7 @@
 /*
  * Logging utility with a class logger and one static readonly IdWorker shared by all callers.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using NLog;
 using NLog.Config;
 

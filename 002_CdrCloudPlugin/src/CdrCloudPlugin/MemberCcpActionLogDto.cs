@@ -3,7 +3,7 @@
  * hardware barcodes and CPU ID, the MAC address, virtual-machine indicators and touch counts, and
  * a start timestamp.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 
 namespace CdrCloudPlugin
 {

@@ -1,7 +1,7 @@
 /*
  * Response envelope with an int code, a message, and a Page of coupon entries as its result.
  */
-using HyperPlaneTech.CdrCloudPlugin.Sdk;
+using AllaVel.CdrCloudPlugin.Sdk;
 using Newtonsoft.Json;
 
 namespace CdrCloudPlugin

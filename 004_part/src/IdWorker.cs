@@ -1,8 +1,10 @@
+namespace AllaVel.CdrCloudPlugin.Sdk;
+
 /// <summary>
 /// The constants lay out a 64-bit ID: a 12-bit sequence in bits 0 to 11, a 5-bit worker ID from bit
 /// 12, a 5-bit datacenter ID from bit 17, and a time value from bit 22.
 /// </summary>
-internal class SnowflakeIdGenerator
+public class IdWorker
 {
     #region Private Members
     private const long EpochMilliseconds = 1546272000000L;

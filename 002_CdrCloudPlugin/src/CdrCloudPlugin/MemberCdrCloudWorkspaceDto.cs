@@ -1,0 +1,6 @@
+namespace CdrCloudPlugin
+{
+    public class MemberCdrCloudWorkspaceDto
+    {
+    }
+}

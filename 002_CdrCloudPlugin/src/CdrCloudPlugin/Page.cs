@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace CdrCloudPlugin
+{
+    public class Page<T>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CdrCloudPlugin.Sdk.Member.Plugin.Dto.Input
+{
+    public class MemberPluginGroupListApiInputDto
+    {
+    }
+}

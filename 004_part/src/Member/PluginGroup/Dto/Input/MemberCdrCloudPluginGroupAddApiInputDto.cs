@@ -1,0 +1,7 @@
+namespace CdrCloudPlugin.Sdk.Member.PluginGroup.Dto.Input
+{
+    public class MemberCdrCloudPluginGroupAddApiInputDto
+    {
+        public string addGroupName { get; set; }
+    }
+}

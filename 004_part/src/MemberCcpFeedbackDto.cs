@@ -1,0 +1,6 @@
+namespace AllaVel.CdrCloudPlugin.Sdk
+{
+    public class MemberCcpFeedbackDto
+    {
+    }
+}
