@@ -1,3 +1,5 @@
+extern alias Uninstaller;
+
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -10,6 +12,10 @@ using Xunit;
 
 namespace CdrCloudPlugin.Tests
 {
+    using CdrUtil = Uninstaller::CdrCloudPlugin.CdrUtil;
+    using HttpRequestUtil = Uninstaller::CdrCloudPlugin.HttpRequestUtil;
+    using WindowsProcessUtil = Uninstaller::CdrCloudPlugin.WindowsProcessUtil;
+
     public class UninstallerTests
     {
         [Fact]

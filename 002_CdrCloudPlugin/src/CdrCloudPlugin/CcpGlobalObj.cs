@@ -19,8 +19,8 @@ public class CcpGlobalObj
 
     private static CcpCheckUpdateV3Response checkUpdateV3Response;
     private static AppTimeService appTimeService;
-    private static Dispatcher dispatcher;
-    private static Corel.Interop.VGCore.Application application;
+    public static Dispatcher dispatcher;
+    public static Corel.Interop.VGCore.Application application;
     private static string uiInitAction;
     private static MemberCcpLoginResponse memberCcpLoginResponse;
     public static FrmLogin frmLogin;
@@ -39,7 +39,7 @@ public class CcpGlobalObj
 
     #region 窗口(省略MainWindow,它是DockableContent的Content所以不需要记录)
 
-    private static CdrCloudPluginAppContext mainWindowContext;
+    public static CdrCloudPluginAppContext mainWindowContext = new CdrCloudPluginAppContext();
     private static FrmAddPluginContext frmAddPluginContext;
     private static FrmEditGroupContext frmEditGroupContext;
     public static List<Window> windowList;

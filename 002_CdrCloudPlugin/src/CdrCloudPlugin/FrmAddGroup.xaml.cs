@@ -41,6 +41,41 @@ namespace CdrCloudPlugin
         /// </summary>
         private Func<MemberCdrCloudPluginGroupDto, bool> propertyHasChanged = null;
 
+        /// <summary>
+        /// The group being renamed; null when the window adds a new group.
+        /// </summary>
+        private MemberCdrCloudPluginGroupDto group;
+
+        public FrmAddGroup()
+        {
+            InitializeComponent();
+            queryData();
+        }
+
+        public FrmAddGroup(MemberCdrCloudPluginGroupDto group, Func<MemberCdrCloudPluginGroupDto, bool> propertyHasChanged) : this()
+        {
+            this.group = group;
+            this.propertyHasChanged = propertyHasChanged;
+            this.GroupNameBox.Text = group.groupName;
+        }
+
+        private void ConfirmButton_Click(object sender, RoutedEventArgs e)
+        {
+            if (group == null)
+            {
+                BakGroup();
+            }
+            else
+            {
+                modifyGroup(group);
+            }
+        }
+
+        private void CancelButton_Click(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
+
         public void queryDataWithoutLoading()
         {
             PluginCacheUtil.ClearPluginGroupListCache();
