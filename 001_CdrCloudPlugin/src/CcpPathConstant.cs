@@ -15,6 +15,12 @@ namespace CdrCloudPlugin
     public static class CcpPathConstant
     {
 
+        // ----- 本地应用数据根目录 -----
+        public static readonly string LOCAL_DATA_PATH = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+
+        // ----- CDR 安装目录下的插件文件夹 -----
+        public static readonly string CCP_FOLDER_NAME = @"Addons\CdrCloudPlugin";
+
         // ----- 程序根目录 -----
         public static readonly string CCP_PROGRAM_PATH = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\AllaVel\CdrCloudPlugin";
 
@@ -26,11 +32,14 @@ namespace CdrCloudPlugin
 
         // ----- 模块目录 -----
         public static readonly string CCP_MODULE_PATH = CCP_PROGRAM_PATH + @"\modules";
+        public static readonly string CCP_MODULE_COMMON_PATH = CCP_MODULE_PATH + @"\common";
         public static readonly string CCP_CSHARP_OPENCV_DLL_PATH = CCP_MODULE_PATH + @"\o61cdfdee9a54eeb945923f25bbf3fdd\CSharp.OpenCv.dll";
         public static readonly string CCP_CSHARP_NPOI_DLL_PATH = CCP_MODULE_PATH + @"\npa8829dab5741bea0cb0b402ad3ba54\NPOI.dll";
 
         // ----- 系统目录 -----
         public static readonly string CCP_SYSTEM_PATH = CCP_PROGRAM_PATH + @"\system";
+        public static readonly string CCP_SYSTEM_FIXED_PLUGIN_PATH = CCP_SYSTEM_PATH + @"\fixed_plugin";
+        public static readonly string CCP_SYSTEM_PLUGIN_ICON_PATH = CCP_SYSTEM_PATH + @"\plugin_icon";
         /// <summary>
         /// Built from the program root instead of from CCP_SYSTEM_PATH, but it names the same
         /// system folder plus \icon.
@@ -39,6 +48,9 @@ namespace CdrCloudPlugin
 
         // ----- 用户目录 -----
         public static readonly string CCP_USER_PATH = CCP_PROGRAM_PATH + @"\user";
+        public static readonly string CCP_USER_PLUGIN_PATH = CCP_USER_PATH + @"\plugin";
+        public static readonly string CCP_USER_PLUGIN_ICON_PATH = CCP_USER_PATH + @"\plugin_icon";
+        public static readonly string CCP_USER_PLUGIN_MODULE_PATH = CCP_USER_PATH + @"\plugin_module";
 
         // ----- 工作空间路径 -----
         public static readonly string CCP_WORK_SPACE_PATH = CCP_PROGRAM_PATH + @"\workspace";

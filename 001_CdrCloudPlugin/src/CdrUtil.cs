@@ -53,6 +53,27 @@ namespace CdrCloudPlugin
         }
 
         /// <summary>
+        /// 安装程序使用的名称，与 IsCdrX7OrLaterRunning 相同
+        /// </summary>
+        public static bool IsCorelDrawX7OrLaterRunning()
+        {
+            return IsCdrX7OrLaterRunning();
+        }
+
+        /// <summary>
+        /// 获取当前系统上已安装的 CdrX7及其以上 版本的主程序路径
+        /// </summary>
+        public static HashSet<string> GetCdrExeList()
+        {
+            HashSet<string> exeList = new HashSet<string>();
+            foreach (FileInfo fileInfo in GetCdrExeFiles(true).Values)
+            {
+                exeList.Add(fileInfo.FullName);
+            }
+            return exeList;
+        }
+
+        /// <summary>
         /// 获取当前系统上已安装的 CdrX7及其以上 版本列表, key = 版本号，value=安装目录
         /// </summary>
         public static Dictionary<string, string> GetCdrAppListSinceX7()
@@ -64,6 +85,19 @@ namespace CdrCloudPlugin
         /// 获取当前系统上已安装的 Cdr 版本列表, key = 版本号，value=安装目录
         /// </summary>
         private static Dictionary<string, string> GetCdrAppList(bool afterOrEqualX7)
+        {
+            Dictionary<string, string> cdrAppDictionary = new Dictionary<string, string>();
+            foreach (var keyValuePair in GetCdrExeFiles(afterOrEqualX7))
+            {
+                cdrAppDictionary.Add(keyValuePair.Key, keyValuePair.Value.Directory.FullName);
+            }
+            return cdrAppDictionary;
+        }
+
+        /// <summary>
+        /// 注册表中登记的 Cdr 主程序, key = 版本号，value=主程序文件
+        /// </summary>
+        private static Dictionary<string, FileInfo> GetCdrExeFiles(bool afterOrEqualX7)
         {
             // Passing false would add the three older versions ahead of the rest; the public entry
             // point always passes true.
@@ -85,7 +119,7 @@ namespace CdrCloudPlugin
             cdrRegKeyMapping.Add("CorelDRAW 2022", @"CorelDRAW.Graphic.24\shell\Open\command");
             cdrRegKeyMapping.Add("CorelDRAW 2023", @"CorelDRAW.Graphic.25\shell\Open\command");
 
-            Dictionary<string, string> cdrAppDictionary = new Dictionary<string, string>();
+            Dictionary<string, FileInfo> cdrExeDictionary = new Dictionary<string, FileInfo>();
 
             RegistryKey registryKey = Registry.ClassesRoot;
             foreach (string cdrVersionKey in cdrRegKeyMapping.Keys)
@@ -98,18 +132,18 @@ namespace CdrCloudPlugin
                     if (cdrRegObj != null)
                     {
                         // An open command such as "C:\App\Programs64\app.exe" "%1" yields its
-                        // first quoted part, and the value stored is C:\App\Programs64. With no
-                        // quoted part the match value is empty, and new FileInfo throws, which
-                        // ends the whole scan.
+                        // first quoted part; GetCdrAppList keeps its folder C:\App\Programs64 and
+                        // GetCdrExeList the exe path. With no quoted part the match value is
+                        // empty, and new FileInfo throws, which ends the whole scan.
                         FileInfo fileInfo = new FileInfo(Regex.Match(cdrRegObj.ToString(), "\"([^\"]+)\"").Groups[1].Value);
                         if (fileInfo.Exists)
                         {
-                            cdrAppDictionary.Add(cdrVersionKey, fileInfo.Directory.FullName);
+                            cdrExeDictionary.Add(cdrVersionKey, fileInfo);
                         }
                     }
                 }
             }
-            return cdrAppDictionary;
+            return cdrExeDictionary;
         }
 
     }

@@ -1,8 +1,9 @@
 /*
- * Wraps service queries and control by name through ServiceController, and removes services with
- * the sc command-line tool. IsServiceRunning and StopService turn every exception, including a
- * missing service or a stop that outlasts its timeout, into false. UninstallService waits at most
- * its timeout for sc and does not read its exit code.
+ * Wraps service queries and control by name through ServiceController, and registers and removes
+ * services with the sc command-line tool. IsServiceRunning, StartService and StopService turn every
+ * exception, including a missing service or a change that outlasts its timeout, into false.
+ * InstallService and UninstallService wait at most their timeout for sc and do not read its exit
+ * code.
  */
 using System;
 using System.Diagnostics;
@@ -71,6 +72,40 @@ namespace CdrCloudPlugin
                         return sc.Status == ServiceControllerStatus.Stopped;
                     }
                     return true; // 已经停止
+                }
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 安装服务（开机自动启动）
+        /// </summary>
+        public static void InstallService(string serviceName, string binPath, int timeout = 5000)
+        {
+            using (Process proc = Process.Start("sc", "create \"" + serviceName.Replace("\"", "") + "\" binPath= \"" + binPath.Replace("\"", "") + "\" start= auto"))
+            {
+                proc.WaitForExit(timeout);
+            }
+        }
+
+        /// <summary>
+        /// 启动服务并等待其运行（带超时）
+        /// </summary>
+        public static bool StartService(string serviceName, int timeout = 30000)
+        {
+            try
+            {
+                using (ServiceController sc = new ServiceController(serviceName))
+                {
+                    if (sc.Status != ServiceControllerStatus.Running)
+                    {
+                        sc.Start();
+                        sc.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromMilliseconds(timeout));
+                    }
+                    return true;
                 }
             }
             catch

@@ -1,5 +1,5 @@
 /*
- * Computes today's local midnight as milliseconds since the Unix epoch.
+ * Computes today's local midnight, and the current time, as milliseconds since the Unix epoch.
  */
 using System;
 using System.Windows.Forms;
@@ -20,6 +20,14 @@ namespace CdrCloudPlugin
             // times 86,400,000.
             var result = (DateTime.Today - Jan1St1970).TotalMilliseconds;
             return (long)result;
+        }
+
+        /// <summary>
+        /// 当前时间戳（毫秒）
+        /// </summary>
+        public static long CurrentTimeMillis()
+        {
+            return (long)(DateTime.UtcNow - Jan1St1970).TotalMilliseconds;
         }
     }
 }
