@@ -3,7 +3,8 @@
  * folder, so CCP_CACHE_PATH is that root plus \cache. Static readonly fields initialize in textual
  * order, so CCP_PROGRAM_PATH and CCP_MODULE_PATH must stay above the fields that append to them.
  * Moved below them, a dependent field would be built from null and come out as just \cache or a
- * similar rootless path.
+ * similar rootless path. CCP_FOLDER_NAME is not under the root: it is the add-on's folder inside
+ * a drawing application's install folder.
  */
 using System;
 

@@ -53,14 +53,6 @@ namespace CdrCloudPlugin
         }
 
         /// <summary>
-        /// 安装程序使用的名称，与 IsCdrX7OrLaterRunning 相同
-        /// </summary>
-        public static bool IsCorelDrawX7OrLaterRunning()
-        {
-            return IsCdrX7OrLaterRunning();
-        }
-
-        /// <summary>
         /// 获取当前系统上已安装的 CdrX7及其以上 版本的主程序路径
         /// </summary>
         public static HashSet<string> GetCdrExeList()

@@ -419,7 +419,7 @@ namespace CdrCloudPlugin
             }
 
             // 2. 验证是否有CorelDRW正在运行（如果有的话，后续无法操作CorelDraw的文件）
-            if (CdrUtil.IsCorelDrawX7OrLaterRunning())
+            if (CdrUtil.IsCdrX7OrLaterRunning())
             {
                 MsgUtil.Error("检测到 CorelDRAW 正在运行，请先关闭软件（或结束 CorelDRW.exe 进程）");
                 return false;

@@ -15,7 +15,6 @@ namespace CdrCloudPlugin.Tests
         {
             Service = new MemberService(new Uri(TestDirs.LocalUrl()).Port);
             Service.Start();
-            CcpApi.SERVER_URL = Service.Url;
         }
 
         public MemberService Service { get; }
