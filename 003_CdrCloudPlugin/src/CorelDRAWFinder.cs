@@ -31,8 +31,9 @@ namespace CdrCloudPlugin
             {
                 if (cdrPathList == null)
                 {
-                    FoundPaths = FindCorelDRAWPathsParallel().FoundPaths;
-                    cdrPathList = new HashSet<string>(FoundPaths);
+                    CorelDRAWFinder scan = FindCorelDRAWPathsParallel();
+                    FoundPaths = scan.FoundPaths;
+                    cdrPathList = scan.cdrPathList;
                 }
                 return cdrPathList;
             }
