@@ -76,6 +76,19 @@ namespace CdrCloudPlugin
             Close();
         }
 
+        private void GroupList_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            if (this.GroupList.SelectedItem is MemberPluginGroupListApiOutListDto item)
+            {
+                var selected = new MemberCdrCloudPluginGroupDto { groupId = item.groupId, groupName = item.groupName };
+                new FrmAddGroup(selected, (renamed) =>
+                {
+                    queryDataWithoutLoading();
+                    return true;
+                }).Show();
+            }
+        }
+
         public void queryDataWithoutLoading()
         {
             PluginCacheUtil.ClearPluginGroupListCache();
