@@ -31,9 +31,8 @@ namespace CdrCloudPlugin
             {
                 if (cdrPathList == null)
                 {
-                    CorelDRAWFinder scan = FindCorelDRAWPathsParallel();
-                    FoundPaths = scan.FoundPaths;
-                    cdrPathList = scan.cdrPathList;
+                    FoundPaths = FindCorelDRAWPathsParallel().FoundPaths;
+                    cdrPathList = new HashSet<string>(FoundPaths);
                 }
                 return cdrPathList;
             }
@@ -45,7 +44,6 @@ namespace CdrCloudPlugin
             Parallel.ForEach(GetSearchRoots(), root => Scan(new DirectoryInfo(root), 0, found));
             CorelDRAWFinder finder = new CorelDRAWFinder();
             finder.FoundPaths = found.Distinct(StringComparer.OrdinalIgnoreCase).ToList();
-            finder.cdrPathList = new HashSet<string>(finder.FoundPaths);
             return finder;
         }
 
