@@ -1,4 +1,3 @@
-using System;
 using System.Windows;
 
 namespace CdrCloudPlugin
@@ -25,7 +24,7 @@ namespace CdrCloudPlugin
         /// </summary>
         public static long GetTimestamp()
         {
-            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            return DateTimeUtil.CurrentTimeMillis();
         }
     }
 }
