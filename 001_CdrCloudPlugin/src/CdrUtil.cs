@@ -117,7 +117,7 @@ namespace CdrCloudPlugin
             foreach (string cdrVersionKey in cdrRegKeyMapping.Keys)
             {
                 string cdrVal = cdrRegKeyMapping[cdrVersionKey];
-                RegistryKey cdrRegKey = registryKey.OpenSubKey(cdrVal, true);
+                using RegistryKey cdrRegKey = registryKey.OpenSubKey(cdrVal);
                 if (cdrRegKey != null)
                 {
                     object cdrRegObj = cdrRegKey.GetValue(null);
@@ -125,10 +125,10 @@ namespace CdrCloudPlugin
                     {
                         // An open command such as "C:\App\Programs64\app.exe" "%1" yields its
                         // first quoted part; GetCdrAppList keeps its folder C:\App\Programs64 and
-                        // GetCdrExeList the exe path. With no quoted part the match value is
-                        // empty, and new FileInfo throws, which ends the whole scan.
-                        FileInfo fileInfo = new FileInfo(Regex.Match(cdrRegObj.ToString(), "\"([^\"]+)\"").Groups[1].Value);
-                        if (fileInfo.Exists)
+                        // GetCdrExeList the exe path. A command with no quoted part is skipped.
+                        Match exeMatch = Regex.Match(cdrRegObj.ToString(), "\"([^\"]+)\"");
+                        FileInfo fileInfo = exeMatch.Success ? new FileInfo(exeMatch.Groups[1].Value) : null;
+                        if (fileInfo != null && fileInfo.Exists)
                         {
                             cdrExeDictionary.Add(cdrVersionKey, fileInfo);
                         }

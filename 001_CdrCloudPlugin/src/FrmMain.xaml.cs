@@ -13,6 +13,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Web;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -120,13 +121,14 @@ namespace CdrCloudPlugin
                     {
                         return;
                     }
+                    // The button is disabled before the first Delay, here the one in KillCdr,
+                    // because Delay pumps input messages, and a second click could otherwise start
+                    // another run nested inside this one.
+                    btnUninstall.IsEnabled = false;
                     // 尝试关闭所有Cdr进程
                     KillCdr();
                 }
 
-                // The button is disabled before the first Delay because Delay pumps input
-                // messages, and a second click could otherwise start another run nested inside
-                // this one.
                 btnUninstall.Content = "卸载中...";
                 btnUninstall.Foreground = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(123, 123, 123));
                 btnUninstall.IsEnabled = false;
@@ -301,8 +303,8 @@ namespace CdrCloudPlugin
             // uninstalledAddonPathList. The first pass reads the stored folder list, one path per
             // line, skipping blank lines and folders that no longer exist. The second pass derives
             // folders from the installed versions found in the registry and records only paths the
-            // first pass did not. One try covers both passes, so an exception in the first also
-            // skips the registry scan.
+            // first pass did not. A folder that cannot be deleted is skipped and not recorded, and
+            // the rest are still deleted.
             try
             {
                 // 优先获取侦测到的目录（一般为已安装的目录）
@@ -334,7 +336,14 @@ namespace CdrCloudPlugin
                             string fullDirPath1 = dirInfo1.FullName;
                             // Both passes record DirectoryInfo.FullName, so the Contains check in
                             // the second pass compares paths written the same way.
-                            dirInfo1.Delete(true);
+                            try
+                            {
+                                dirInfo1.Delete(true);
+                            }
+                            catch (Exception ex)
+                            {
+                                continue;
+                            }
 
                             uninstalledAddonPathList.Add(fullDirPath1);
                         }
@@ -357,7 +366,14 @@ namespace CdrCloudPlugin
                             continue;
                         }
                         string fullDirPath = dirInfo.FullName;
-                        dirInfo.Delete(true);
+                        try
+                        {
+                            dirInfo.Delete(true);
+                        }
+                        catch (Exception ex)
+                        {
+                            continue;
+                        }
                         if (!uninstalledAddonPathList.Contains(fullDirPath))
                         {
                             uninstalledAddonPathList.Add(fullDirPath);
@@ -459,16 +475,16 @@ namespace CdrCloudPlugin
 
 
                 String json = "{";
-                json += "\"username\":\"" + username + "\",";
+                json += "\"username\":\"" + HttpUtility.JavaScriptStringEncode(username) + "\",";
                 json += "\"appVersion\":\"" + appVersion + "\",";
-                json += "\"machineCode\":\"" + machineCode + "\",";
-                json += "\"osName\":\"" + osName + "\",";
-                json += "\"osVersion\":\"" + osVersion + "\",";
-                json += "\"osBit\":\"" + osBit + "\",";
-                json += "\"osUser\":\"" + osUser + "\",";
-                json += "\"reason\":\"" + reason + "\",";
-                json += "\"phone\":\"" + phone + "\",";
-                json += "\"email\":\"" + email + "\",";
+                json += "\"machineCode\":\"" + HttpUtility.JavaScriptStringEncode(machineCode) + "\",";
+                json += "\"osName\":\"" + HttpUtility.JavaScriptStringEncode(osName) + "\",";
+                json += "\"osVersion\":\"" + HttpUtility.JavaScriptStringEncode(osVersion) + "\",";
+                json += "\"osBit\":\"" + HttpUtility.JavaScriptStringEncode(osBit) + "\",";
+                json += "\"osUser\":\"" + HttpUtility.JavaScriptStringEncode(osUser) + "\",";
+                json += "\"reason\":\"" + HttpUtility.JavaScriptStringEncode(reason) + "\",";
+                json += "\"phone\":\"" + HttpUtility.JavaScriptStringEncode(phone) + "\",";
+                json += "\"email\":\"" + HttpUtility.JavaScriptStringEncode(email) + "\",";
                 json += "\"uninstallTime\":\"" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", DateTime.Now) + "\"";
                 json += "}";
 

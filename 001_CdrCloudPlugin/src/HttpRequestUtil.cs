@@ -24,7 +24,7 @@ namespace CdrCloudPlugin
             httpWebRequest.Timeout = 20000;
             httpWebRequest.Method = "POST";
             httpWebRequest.Proxy = null;
-            httpWebRequest.ContentType = "application/json;charset:utf-8";
+            httpWebRequest.ContentType = "application/json;charset=utf-8";
 
             byte[] bytes = Encoding.UTF8.GetBytes(json);
             using (Stream stream = httpWebRequest.GetRequestStream())

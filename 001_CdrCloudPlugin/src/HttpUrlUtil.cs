@@ -88,7 +88,7 @@ namespace CdrCloudPlugin
                     Process.Start(new ProcessStartInfo
                     {
                         FileName = browserPath,
-                        Arguments = target,
+                        Arguments = "\"" + target + "\"",
                         UseShellExecute = false
                     });
                     return true;
@@ -112,7 +112,7 @@ namespace CdrCloudPlugin
                 Process.Start(new ProcessStartInfo
                 {
                     FileName = "explorer.exe",
-                    Arguments = target,
+                    Arguments = "\"" + target + "\"",
                     UseShellExecute = false
                 });
             }

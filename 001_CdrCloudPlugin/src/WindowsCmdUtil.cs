@@ -27,6 +27,7 @@ namespace CdrCloudPlugin
                 {
                     // Path.GetTempFileName returns a .tmp name such as tmp1A2B.tmp, which becomes
                     // tmp1A2B.bat here.
+                    File.Delete(tempFile);
                     tempFile = tempFile.Substring(0, tempFile.LastIndexOf("."));
                     tempFile += ".bat";
                 }
@@ -43,7 +44,7 @@ namespace CdrCloudPlugin
                 File.WriteAllText(tempFile, batTxt);
 
                 //程序准备区  
-                Process process = new Process();
+                using Process process = new Process();
                 FileInfo tempFileInfo = new FileInfo(tempFile);
                 process.StartInfo.WorkingDirectory = tempFileInfo.Directory.FullName;
                 process.StartInfo.FileName = tempFile;
