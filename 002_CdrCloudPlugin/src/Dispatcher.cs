@@ -171,7 +171,7 @@ public partial class Dispatcher
             ulong sum = leftValue + rightValue;
             Int64Value result = new Int64Value((long)sum);
             int flags = 0;
-            uint signBit = 2147483648u;
+            ulong signBit = 9223372036854775808uL;
             if (((leftValue ^ sum) & (rightValue ^ sum) & signBit) != 0uL)
             {
                 flags |= 32;
@@ -297,14 +297,9 @@ public partial class Dispatcher
             ulong product = leftValue * rightValue;
             Int64Value result = new Int64Value((long)product);
             int flags = 0;
-            uint signBit = 2147483648u;
-            if (((leftValue ^ product) & (rightValue ^ product) & signBit) != 0uL)
+            if ((long)leftValue == -1L ? (long)rightValue == long.MinValue : leftValue != 0uL && (long)product / (long)leftValue != (long)rightValue)
             {
                 flags |= 32;
-            }
-            if (((leftValue ^ ((leftValue ^ rightValue) & (rightValue ^ product))) & signBit) != 0uL)
-            {
-                flags |= 8;
             }
             if ((right.GetStoredInt() & 16) != 0)
             {

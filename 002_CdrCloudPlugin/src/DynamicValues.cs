@@ -278,7 +278,7 @@ public partial class DynamicValues
                 // unsigned bit pattern.
                 if ((double)result >= 9.223372036854776e+18)
                 {
-                    result = (ulong)((double)(long)result - 9.223372036854776e+18) +
+                    result = (ulong)(long)(value - 9.223372036854776e+18) +
                         unchecked((ulong)long.MinValue);
                 }
             }

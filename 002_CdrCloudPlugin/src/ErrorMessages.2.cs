@@ -1,7 +1,7 @@
 /// <summary>
 /// Constants are copied into each use site at compile time.
 /// </summary>
-internal class ErrorMessages
+internal partial class ErrorMessages
 {
     public const string DiskSpaceErrorMessage = "磁盘空间不足";
     public const string BadGatewayMessage = "错误的网关";

@@ -342,13 +342,9 @@ public partial class Interpreter
             ulong product = leftValue * rightValue;
             BinaryOperation result = new BinaryOperation((long)product);
             int flags = 0;
-            if (((leftValue ^ product) & (rightValue ^ product) & 0x80000000UL) != 0)
+            if ((long)leftValue == -1L ? (long)rightValue == long.MinValue : leftValue != 0 && (long)product / (long)leftValue != (long)rightValue)
             {
                 flags |= 64;
-            }
-            if (((leftValue ^ ((leftValue ^ rightValue) & (rightValue ^ product))) & 0x80000000UL) != 0)
-            {
-                flags |= 32;
             }
             // When bit 16 is set, the high 64 bits of the full 128-bit product are rebuilt from
             // 32-bit halves, and any nonzero high word sets flag 32. For example, 2^32 * 2^32

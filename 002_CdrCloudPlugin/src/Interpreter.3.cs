@@ -297,18 +297,21 @@ public partial class Interpreter
 
         /// <summary>
         /// If a primitive is held but the field belongs to a struct, the primitive is taken as an
-        /// address and a struct copy is read from there. ToIntPtr throws unless the value is an
-        /// IntPtr.
+        /// address, a struct copy is read from there and written back after the change. ToIntPtr
+        /// throws unless the value is an IntPtr.
         /// </summary>
         public virtual void SetFieldValue(FieldInfo field, object fieldValue)
         {
             object target = GetValue();
-            if (target != null && field.DeclaringType.IsValueType && target.GetType().IsPrimitive)
+            bool atAddress = target != null && field.DeclaringType.IsValueType && target.GetType().IsPrimitive;
+            if (atAddress)
                 target = Marshal.PtrToStructure(ToIntPtr(), field.DeclaringType);
-            // FieldInfo.SetValue changes the boxed copy, so the box is stored back to keep the
-            // write. Memory at the address is not written.
+            // FieldInfo.SetValue changes the boxed copy, so the copy is written back to the
+            // address, or the box is stored back, to keep the write.
             field.SetValue(target, fieldValue);
-            if (target is ValueType)
+            if (atAddress)
+                Marshal.StructureToPtr(target, ToIntPtr(), false);
+            else if (target is ValueType)
                 SetValue(target);
         }
 

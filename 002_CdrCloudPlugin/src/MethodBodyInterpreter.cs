@@ -17,16 +17,14 @@ public partial class MethodBodyInterpreter
 
         /// <summary>
         /// Narrows any value to 16 bits. The unsigned marker in bit 4 of the stored flags is read
-        /// but never copied to the result. Bit 8 is set unless the raw 64-bit value lies in
-        /// 0..32767. For example, 70000 gives (short)70000 = 4464 with flag 8.
+        /// but never copied to the result. Bit 8 is set unless the value, read as unsigned or
+        /// signed, fits a short. For example, 70000 gives (short)70000 = 4464 with flag 8.
         /// </summary>
         public static NumericValue Normalize(NumericValue value) {
             ulong raw = value.ToUInt64();
             bool isUnsigned = (value.GetStoredInt() & 4) != 0;
             int flags = 0;
-            // A negative input is sign-extended, so it reads as a huge ulong and fails the first
-            // test.
-            bool inRange = raw <= (ulong)short.MaxValue && (isUnsigned || (short)raw >= short.MinValue);
+            bool inRange = isUnsigned ? raw <= (ulong)short.MaxValue : (long)raw == (short)raw;
             if (!inRange) {
                 flags |= 8;
             }
@@ -367,7 +365,7 @@ public partial class MethodBodyInterpreter
             ulong raw = value.ToUInt64();
             bool isUnsigned = (value.GetStoredInt() & 4) != 0;
             int flags = 0;
-            bool inRange = raw <= (ulong)sbyte.MaxValue && (isUnsigned || (sbyte)raw >= sbyte.MinValue);
+            bool inRange = isUnsigned ? raw <= (ulong)sbyte.MaxValue : (long)raw == (sbyte)raw;
             if (!inRange) {
                 flags |= 8;
             }

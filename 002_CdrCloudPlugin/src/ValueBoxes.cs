@@ -107,7 +107,7 @@ public partial class ValueBoxes
 		private const int SignFlag = 8;
 		private const int UnsignedFlag = 32;
 		private const int OverflowFlag = 64;
-		private const ulong SignBit32 = 0x80000000UL;
+		private const ulong SignBit64 = 0x8000000000000000UL;
 
 		private long longValue;
 
@@ -182,15 +182,15 @@ public partial class ValueBoxes
 			ulong sum = x + y;
 			ArithmeticFallback result = new ArithmeticFallback((long)sum);
 			int flags = 0;
-			// Overflow is set when both operands differ in bit 31 from the sum, i.e. same-signed
-			// 32-bit inputs gave a result of the other sign. Example: 0x7FFFFFFF + 1 sets it.
-			if (((x ^ sum) & (y ^ sum) & SignBit32) != 0)
+			// Overflow is set when both operands differ in bit 63 from the sum, i.e. same-signed
+			// inputs gave a result of the other sign. Example: 0x7FFFFFFFFFFFFFFF + 1 sets it.
+			if (((x ^ sum) & (y ^ sum) & SignBit64) != 0)
 			{
 				flags |= OverflowFlag;
 			}
-			// This formula gives the carry out of bit 31; the 64-bit sum itself keeps the carried
-			// bit, so only the flag shows it.
-			if (((x ^ ((x ^ y) & (y ^ sum))) & SignBit32) != 0)
+			// This formula gives the carry out of bit 63, which the 64-bit sum cannot keep, so only
+			// the flag shows it.
+			if (((x ^ ((x ^ y) & (y ^ sum))) & SignBit64) != 0)
 			{
 				flags |= CarryFlag;
 			}
@@ -344,15 +344,10 @@ public partial class ValueBoxes
 			ulong product = x * y;
 			ArithmeticFallback result = new ArithmeticFallback((long)product);
 			int flags = 0;
-			// Overflow and carry are taken from bit 31 only, with the same formula as Add, so they
-			// describe a 32-bit view of the operands.
-			if (((x ^ product) & (y ^ product) & SignBit32) != 0)
+			// Signed overflow: the truncated product divided by x does not give y back.
+			if ((long)x == -1L ? (long)y == long.MinValue : x != 0 && (long)product / (long)x != (long)y)
 			{
 				flags |= OverflowFlag;
-			}
-			if (((x ^ ((x ^ y) & (y ^ product))) & SignBit32) != 0)
-			{
-				flags |= CarryFlag;
 			}
 			if ((right.GetPosition() & UnsignedFlag) != 0)
 			{
@@ -386,7 +381,7 @@ public partial class ValueBoxes
 			{
 				return ZeroFlag;
 			}
-			// Sign is taken from bit 63 here, unlike the bit-31 tests in Add and Multiply.
+			// Sign is taken from bit 63, as in Add.
 			if ((value >> 63) != 0)
 			{
 				return SignFlag;

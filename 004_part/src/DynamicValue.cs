@@ -13,14 +13,9 @@ public partial class DynamicValue
             ulong product = leftBits * rightBits;
             DynamicValue.Int64Value result = new DynamicValue.Int64Value((long)product);
             int flags = 0;
-            ulong signMask = 0x80000000UL;
-            if (((leftBits ^ product) & (rightBits ^ product) & signMask) != 0UL)
+            if ((long)leftBits == -1L ? (long)rightBits == long.MinValue : leftBits != 0UL && (long)product / (long)leftBits != (long)rightBits)
             {
                 flags |= 4;
-            }
-            if (((leftBits ^ ((leftBits ^ rightBits) & (rightBits ^ product))) & signMask) != 0UL)
-            {
-                flags |= 64;
             }
             // The right operand's tag bit 8 selects unsigned handling. The full 128-bit product's
             // upper 64 bits are rebuilt from 32-bit halves, and flag 64 is set when they are
@@ -159,7 +154,7 @@ public partial class DynamicValue
             ulong sum = leftBits + rightBits;
             DynamicValue.Int64Value result = new DynamicValue.Int64Value((long)sum);
             int flags = 0;
-            uint signMask = 0x80000000u;
+            ulong signMask = 0x8000000000000000UL;
             if (((leftBits ^ sum) & (rightBits ^ sum) & signMask) != 0UL)
             {
                 flags |= 4;

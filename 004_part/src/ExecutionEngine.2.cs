@@ -141,18 +141,17 @@ public partial class ExecutionEngine {
 			}
 
 			public static ExecutionEngine.IValue Add(ExecutionEngine.IValue left, ExecutionEngine.IValue right) {
-				const ulong flagMask = 0x80000000ul;
+				const ulong flagMask = 0x8000000000000000ul;
 				ulong first = left.ToUInt64();
 				ulong second = right.ToUInt64();
 				ulong sum = first + second;
 				ExecutionEngine.Int64Value result = new ExecutionEngine.Int64Value((long)sum);
 				int flags = 0;
-				// The mask tests bit 31, not bit 63. Flag 2 is set when bit 31 of both operands
-				// differs from bit 31 of the sum.
+				// Flag 2 is set when bit 63 of both operands differs from bit 63 of the sum.
 				if (((first ^ sum) & (second ^ sum) & flagMask) != 0ul) {
 					flags |= 2;
 				}
-				// Flag 64 is taken from bit 31 of the carry chain: a ^ ((a ^ b) & (b ^ sum)).
+				// Flag 64 is taken from bit 63 of the carry chain: a ^ ((a ^ b) & (b ^ sum)).
 				if (((first ^ ((first ^ second) & (second ^ sum))) & flagMask) != 0ul) {
 					flags |= 64;
 				}
@@ -226,17 +225,13 @@ public partial class ExecutionEngine {
 			}
 
 			public static ExecutionEngine.IValue Multiply(ExecutionEngine.IValue left, ExecutionEngine.IValue right) {
-				const ulong flagMask = 0x80000000ul;
 				ulong first = left.ToUInt64();
 				ulong second = right.ToUInt64();
 				ulong product = first * second;
 				ExecutionEngine.Int64Value result = new ExecutionEngine.Int64Value((long)product);
 				int flags = 0;
-				if (((first ^ product) & (second ^ product) & flagMask) != 0ul) {
+				if ((long)first == -1L ? (long)second == long.MinValue : first != 0ul && (long)product / (long)first != (long)second) {
 					flags |= 2;
-				}
-				if (((first ^ ((first ^ second) & (second ^ product))) & flagMask) != 0ul) {
-					flags |= 64;
 				}
 				// For unsigned operands, 32-bit halves rebuild the high 64 bits of the full
 				// product. For example, 2^32 * 2^32 wraps to 0 with high = 1, which sets 0x840

@@ -199,10 +199,10 @@ public partial class ExecutionEngine
         public static ExecutionEngine.IValue ToShortValue(ExecutionEngine.IValue value) {
             ulong raw = value.ToUInt64();
             // Bit 0 of the index marks an unsigned source. Bit 2 of the returned index is raised
-            // when raw exceeds short.MaxValue.
+            // when the source, read as unsigned or signed, does not fit a short.
             bool isUnsigned = (value.GetIndex() & 1) != 0;
             int flags = 0;
-            if (raw > (ulong)short.MaxValue || (!isUnsigned && (short)raw < short.MinValue)) {
+            if (isUnsigned ? raw > (ulong)short.MaxValue : (long)raw != (short)raw) {
                 flags |= 2;
             }
             // Keeps only the low 16 bits, then sign-extends into an Int32Value. For example, raw
@@ -305,7 +305,7 @@ public partial class ExecutionEngine
                     flags |= 2;
                 }
                 if ((double)result >= 9.223372036854776E+18) {
-                    double shifted = (long)result - 9.223372036854776E+18;
+                    double shifted = source - 9.223372036854776E+18;
                     result = (ulong)((long)(ulong)shifted + long.MinValue);
                 }
             } else if (!(source > -9.223372036854778E+18 && source < 9.223372036854776E+18)) {

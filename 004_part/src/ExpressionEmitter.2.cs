@@ -359,31 +359,22 @@ public partial class ExpressionEmitter
         {
             uint first = left.ToUInt32();
             uint second = right.ToUInt32();
-            ulong product = first * second;
+            ulong product = (ulong)first * second;
             uint result = (uint)product;
             Int32Value resultValue = new Int32Value((int)result);
             int flags = 0;
-            if (((first ^ result) & (second ^ result) & 0x80000000u) != 0u)
-            {
-                flags |= 64;
-            }
-
-            if (((first ^ ((first ^ second) & (second ^ result))) & 0x80000000u) != 0u)
-            {
-                flags |= 4;
-            }
 
             if ((right.GetOffset() & 2) != 0)
             {
-                if ((product & uint.MaxValue) != 0ul)
+                if ((product >> 32) != 0ul)
                 {
                     flags |= 4;
                 }
             }
             else
             {
-                ulong signedProduct = (ulong)(int)(first * second);
-                if ((signedProduct >> 63) != (ulong)(result >> 31))
+                long signedProduct = (long)(int)first * (int)second;
+                if (signedProduct != (int)result)
                 {
                     flags |= 64;
                 }

@@ -475,11 +475,11 @@ public partial class ILDecoder
 			ulong sum = leftValue + rightValue;
 			Int64Value result = new Int64Value((long)sum);
 			int flags = 0;
-			if (((leftValue ^ sum) & (rightValue ^ sum) & 0x80000000UL) != 0)
+			if (((leftValue ^ sum) & (rightValue ^ sum) & 0x8000000000000000UL) != 0)
 			{
 				flags |= 32;
 			}
-			if (((leftValue ^ ((leftValue ^ rightValue) & (rightValue ^ sum))) & 0x80000000UL) != 0)
+			if (((leftValue ^ ((leftValue ^ rightValue) & (rightValue ^ sum))) & 0x8000000000000000UL) != 0)
 			{
 				flags |= 1;
 			}

@@ -136,14 +136,6 @@ public partial class ILRewriter
       uint low = (uint)product;
       ILRewriter.IntValue result = new ILRewriter.IntValue((int)low);
       int flags = 0;
-      if (((a ^ low) & (b ^ low) & 0x80000000u) != 0)
-      {
-        flags |= 4;
-      }
-      if (((a ^ ((a ^ b) & (b ^ low))) & 0x80000000u) != 0)
-      {
-        flags |= 32;
-      }
       // Low bit of GetInt32 on the right operand picks unsigned mode; then any bit above the low
       // 32 of the 64-bit product counts as carry.
       if ((right.GetInt32() & 1) != 0)
@@ -155,10 +147,10 @@ public partial class ILRewriter
       }
       else
       {
-        // Signed mode redoes the product with sign extension and sets flag 4 when its sign differs
-        // from the sign of the truncated low word.
+        // Signed mode redoes the product with sign extension and sets flag 4 when it differs from
+        // the truncated low word read as signed.
         long signedProduct = (long)(int)a * (int)b;
-        if (((ulong)signedProduct >> 63) != (low >> 31))
+        if (signedProduct != (int)low)
         {
           flags |= 4;
         }

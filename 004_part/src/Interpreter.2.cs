@@ -16,35 +16,24 @@ public partial class Interpreter
         {
             var leftValue = left.ToUInt32();
             var rightValue = right.ToUInt32();
-            ulong product = leftValue * rightValue;
+            ulong product = (ulong)leftValue * rightValue;
             var result = (uint)product;
             var box = new IntBox((int)result);
             var flags = 0;
-
-            // Applies the same sign-bit tests as Add, here to the low 32 bits of the product.
-            if (((leftValue ^ result) & (rightValue ^ result) & 0x80000000u) != 0u)
-            {
-                flags |= 1;
-            }
-
-            if (((leftValue ^ ((leftValue ^ rightValue) & (rightValue ^ result))) & 0x80000000u) != 0u)
-            {
-                flags |= 4;
-            }
 
             // Bit 8 in the right operand's flags selects unsigned handling; Divide, Modulo and
             // Maximum test the same bit.
             if ((right.GetIntValue() & 8) != 0)
             {
-                if ((product & uint.MaxValue) != 0ul)
+                if ((product >> 32) != 0ul)
                 {
                     flags |= 4;
                 }
             }
             else
             {
-                product = (ulong)(long)(int)(leftValue * rightValue);
-                if (product >> 63 != result >> 31)
+                product = (ulong)((long)(int)leftValue * (int)rightValue);
+                if ((long)product != (int)result)
                 {
                     flags |= 1;
                 }
@@ -322,10 +311,10 @@ public partial class Interpreter
         public override void SetCursor(int value)
         {
             index = value;
-            // Each call inserts index nulls at the bottom, shifting every existing item up.
-            for (var i = 0; i < index; i++)
+            // Pads with nulls up to index; existing items keep their positions.
+            for (var i = items.Count; i < index; i++)
             {
-                items.Insert(0, null);
+                items.Add(null);
             }
         }
 

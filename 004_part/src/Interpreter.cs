@@ -9,7 +9,9 @@ public partial class Interpreter
     {
         public override object GetObject()
         {
-            if (targetType.IsValueType)
+            // Char goes to the switch, because the marshaler would read it as a one-byte ANSI
+            // character.
+            if (targetType.IsValueType && targetType != typeof(char))
             {
                 return Marshal.PtrToStructure(address, targetType);
             }
@@ -117,7 +119,7 @@ public partial class Interpreter
             {
                 throw new ArgumentException();
             }
-            if (targetType.IsValueType)
+            if (targetType.IsValueType && targetType != typeof(char))
             {
                 // Passing false means any memory the old contents point to is not freed first.
                 Marshal.StructureToPtr(value, address, false);
@@ -433,7 +435,7 @@ public partial class Interpreter
                 }
                 if (!((double)result < 9.223372036854776e+18))
                 {
-                    result = (ulong)((double)(long)result - 9.223372036854776e+18) + 9223372036854775808ul;
+                    result = (ulong)(number - 9.223372036854776e+18) + 9223372036854775808ul;
                 }
             }
             else

@@ -369,7 +369,7 @@ public partial class ValueBoxes
         if (!(number > -1d && number < 1.8446744073709552E+19)) flags |= 2;
         if ((double)result >= 9.223372036854776E+18)
         {
-          double shifted = (long)result;
+          double shifted = number;
           result = (ulong)(shifted - 9.223372036854776E+18) + 9223372036854775808UL;
         }
       }
