@@ -71,16 +71,14 @@ namespace CdrCloudPlugin
         }
 
         /// <summary>
-        /// Clears the list at once, then queues the real work on the window's dispatcher, so the
-        /// method returns before the list is filled. Paths come first from the registry, then from
+        /// Queues the real work on the window's dispatcher, so the method returns before the list is
+        /// filled; the list, with any loading row, is cleared only when the results are in. Paths come first from the registry, then from
         /// the finder. When forceScan is true, the cached finder set is replaced by a new parallel
         /// scan, which can block the UI while it runs.
         /// </summary>
         private void LoadCdrList(bool forceScan)
         {
             LogUtil.LogMessage("开始加载本机安装的 CorelDRAW 软件列表");
-            // 每次加载，先清空列表
-            ListCdrVersion.Items.Clear();
             this.Dispatcher.InvokeAsync(() =>
             {
                 // HashSet uses case-sensitive string equality by default, so the loops below
@@ -185,6 +183,8 @@ namespace CdrCloudPlugin
                         }
                     }
                 }
+                // 每次加载，先清空列表
+                ListCdrVersion.Items.Clear();
                 if (cdrListItemDic.Count > 0)
                 {
                     // 按照版本升序排序
@@ -321,11 +321,11 @@ namespace CdrCloudPlugin
             // 有些 CDR 2024 在 25-2023 的目录中。通过软件版本号区分
             if (productVersion.Contains("24.3"))
             {
-                // This label is chosen from the product version text, not from the major part, so
-                // it is added to whatever label the major part already produced.
+                // This label is chosen from the product version text, not from the major part, and
+                // takes the place of the 2022 label.
                 displayName += "2023";
             }
-            if (version == 24)
+            else if (version == 24)
             {
                 displayName += "2022";
             }
@@ -755,8 +755,8 @@ namespace CdrCloudPlugin
 
                 // 展示loading提示，扫描完成再隐藏掉loading提示
                 ListCdrVersion.Items.Add(CreateLoadingItem());
-                // The short delay lets the loading row appear. LoadCdrList then clears the list on
-                // entry, which also removes that row.
+                // The short delay lets the loading row appear. It stays through the scan, until
+                // LoadCdrList clears the list to show the results.
                 DispatcherUtil.Delay(50);
                 LoadCdrList(true);
             }

@@ -4,10 +4,10 @@
  * and shows the success dialog. Each tick stops its own timer and starts the next one only when
  * its step succeeds, so the steps run strictly in order. A failed step either shuts the
  * application down or leaves the window at the step that stopped. All file and UI work runs on the
- * dispatcher thread, and the Task.Run calls only queue that work back through InvokeAsync. The
- * version list handed in from the previous window decides which application folders receive the
- * plugin files, and embedded resources are copied out byte for byte, with three binaries re-hashed
- * against their resource.
+ * dispatcher thread, and the Task.Run calls only hand that work back through InvokeAsync, or in
+ * step 3 through Invoke, which also hands back its exceptions. The version list handed in from
+ * the previous window decides which application folders receive the plugin files, and embedded
+ * resources are copied out byte for byte, with three binaries re-hashed against their resource.
  */
 using System.Windows;
 using System.Windows.Controls;
@@ -340,7 +340,7 @@ namespace CdrCloudPlugin
                 try
                 {
                     // 执行操作
-                    this.Dispatcher.InvokeAsync(() =>
+                    this.Dispatcher.Invoke(() =>
                     {
                         // 性能统计
                         var stopwatch = Stopwatch.StartNew();
@@ -374,7 +374,10 @@ namespace CdrCloudPlugin
                             UninstallRegistryHelper.CreateStartMenuShortcut("超平面云插件", uninstallerExePath, "");
                             UninstallRegistryHelper.AddUninstallEntry(uninstallerExePath, "超平面云插件");
                         }
-                        catch (Exception) { }
+                        catch (Exception ex)
+                        {
+                            LogUtil.LogMessage("创建开始菜单快捷方式或注册卸载信息异常：" + ex.Message);
+                        }
 
                         // 保存推荐码到本地
                         ExtractInviteCodeToFile();
