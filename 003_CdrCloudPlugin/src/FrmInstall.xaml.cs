@@ -72,9 +72,9 @@ namespace CdrCloudPlugin
 
         /// <summary>
         /// Queues the real work on the window's dispatcher, so the method returns before the list is
-        /// filled; the list, with any loading row, is cleared only when the results are in. Paths come first from the registry, then from
-        /// the finder. When forceScan is true, the cached finder set is replaced by a new parallel
-        /// scan, which can block the UI while it runs.
+        /// filled; the list, with any loading row, is cleared only when the results are in. Paths
+        /// come first from the registry, then from the finder. When forceScan is true, the cached
+        /// finder set is replaced by a new parallel scan, which can block the UI while it runs.
         /// </summary>
         private void LoadCdrList(bool forceScan)
         {
