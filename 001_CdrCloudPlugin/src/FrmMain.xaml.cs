@@ -601,7 +601,7 @@ namespace CdrCloudPlugin
         }
         #endregion
 
-        private void btnUninstallHeip_Click(object sender, RoutedEventArgs e)
+        private void btnUninstallHelp_Click(object sender, RoutedEventArgs e)
         {
             try
             {
