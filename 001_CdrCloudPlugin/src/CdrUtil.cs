@@ -38,8 +38,8 @@ namespace CdrCloudPlugin
                         string versionNumber = fileVersion.ProductVersion;
                         if (versionNumber.Contains("."))
                         {
-                            int firstPoi = versionNumber.IndexOf(".");
-                            int cdrVersion = int.Parse(versionNumber.Substring(0, firstPoi));
+                            int firstDotIndex = versionNumber.IndexOf(".");
+                            int cdrVersion = int.Parse(versionNumber.Substring(0, firstDotIndex));
                             // >= 17 代表 X7 及其以上版本
                             if (cdrVersion >= 17)
                             {

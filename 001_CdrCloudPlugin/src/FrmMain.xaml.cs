@@ -308,10 +308,10 @@ namespace CdrCloudPlugin
             try
             {
                 // 优先获取侦测到的目录（一般为已安装的目录）
-                string installed_pathList_file = localRootDir + @"\system\ccp_addon_installed_path.txt";
-                if (File.Exists(installed_pathList_file))
+                string installedPathListFile = localRootDir + @"\system\ccp_addon_installed_path.txt";
+                if (File.Exists(installedPathListFile))
                 {
-                    string[] pathArr = File.ReadAllLines(installed_pathList_file);
+                    string[] pathArr = File.ReadAllLines(installedPathListFile);
                     HashSet<string> pathList = new HashSet<string>();
                     if (pathArr != null && pathArr.Length > 0)
                     {
@@ -332,20 +332,20 @@ namespace CdrCloudPlugin
                     {
                         foreach (string path in pathList)
                         {
-                            DirectoryInfo dirInfo1 = new DirectoryInfo(path);
-                            string fullDirPath1 = dirInfo1.FullName;
+                            DirectoryInfo dirInfo = new DirectoryInfo(path);
+                            string fullDirPath = dirInfo.FullName;
                             // Both passes record DirectoryInfo.FullName, so the Contains check in
                             // the second pass compares paths written the same way.
                             try
                             {
-                                dirInfo1.Delete(true);
+                                dirInfo.Delete(true);
                             }
                             catch (Exception ex)
                             {
                                 continue;
                             }
 
-                            uninstalledAddonPathList.Add(fullDirPath1);
+                            uninstalledAddonPathList.Add(fullDirPath);
                         }
                     }
                 }
