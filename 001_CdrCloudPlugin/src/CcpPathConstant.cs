@@ -23,7 +23,7 @@ namespace CdrCloudPlugin
         public static readonly string CCP_FOLDER_NAME = @"Addons\CdrCloudPlugin";
 
         // ----- 程序根目录 -----
-        public static readonly string CCP_PROGRAM_PATH = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\AllaVel\CdrCloudPlugin";
+        public static readonly string CCP_PROGRAM_PATH = LOCAL_DATA_PATH + @"\AllaVel\CdrCloudPlugin";
 
         // ----- 缓存目录 -----
         public static readonly string CCP_CACHE_PATH = CCP_PROGRAM_PATH + @"\cache";
@@ -41,11 +41,7 @@ namespace CdrCloudPlugin
         public static readonly string CCP_SYSTEM_PATH = CCP_PROGRAM_PATH + @"\system";
         public static readonly string CCP_SYSTEM_FIXED_PLUGIN_PATH = CCP_SYSTEM_PATH + @"\fixed_plugin";
         public static readonly string CCP_SYSTEM_PLUGIN_ICON_PATH = CCP_SYSTEM_PATH + @"\plugin_icon";
-        /// <summary>
-        /// Built from the program root instead of from CCP_SYSTEM_PATH, but it names the same
-        /// system folder plus \icon.
-        /// </summary>
-        public static readonly string CCP_SYSTEM_ICON_ROOT_PATH = CCP_PROGRAM_PATH + @"\system\icon";
+        public static readonly string CCP_SYSTEM_ICON_ROOT_PATH = CCP_SYSTEM_PATH + @"\icon";
 
         // ----- 用户目录 -----
         public static readonly string CCP_USER_PATH = CCP_PROGRAM_PATH + @"\user";

@@ -308,7 +308,7 @@ namespace CdrCloudPlugin
             try
             {
                 // 优先获取侦测到的目录（一般为已安装的目录）
-                string installedPathListFile = localRootDir + @"\system\ccp_addon_installed_path.txt";
+                string installedPathListFile = CcpPathConstant.CCP_SYSTEM_PATH + @"\ccp_addon_installed_path.txt";
                 if (File.Exists(installedPathListFile))
                 {
                     string[] pathArr = File.ReadAllLines(installedPathListFile);
@@ -360,7 +360,7 @@ namespace CdrCloudPlugin
                         // Each dictionary value is the folder holding the application's
                         // executable. C:\App\Programs64 gives
                         // C:\App\Programs64\Addons\CdrCloudPlugin.
-                        DirectoryInfo dirInfo = new DirectoryInfo(keyValuePair.Value + @"\Addons\CdrCloudPlugin");
+                        DirectoryInfo dirInfo = new DirectoryInfo(keyValuePair.Value + @"\" + CcpPathConstant.CCP_FOLDER_NAME);
                         if (!dirInfo.Exists)
                         {
                             continue;
@@ -393,12 +393,11 @@ namespace CdrCloudPlugin
         private void RemoveCcpDir()
         {
             // Removes the shared folder under C:\ProgramData and then the per-user program root,
-            // both recursively. localRootDir equals CcpPathConstant.CCP_PROGRAM_PATH. If the first
-            // deletion throws, the catch skips the second.
+            // both recursively. If the first deletion throws, the catch skips the second.
             try
             {
                 DirectoryInfo allaVelDirInfo = new DirectoryInfo(@"C:\ProgramData\AllaVel");
-                DirectoryInfo ccpDirInfo = new DirectoryInfo(localRootDir);
+                DirectoryInfo ccpDirInfo = new DirectoryInfo(CcpPathConstant.CCP_PROGRAM_PATH);
 
                 if (allaVelDirInfo.Exists)
                 {
@@ -422,12 +421,12 @@ namespace CdrCloudPlugin
         {
             try
             {
-                string installerFilePath = localRootDir + @"\system\uninstaller.exe";
+                string uninstallerFilePath = CcpPathConstant.CCP_SYSTEM_PATH + @"\uninstaller.exe";
 
                 // cmd runs the chained commands in order: timeout /t 2 waits two seconds, then del
                 // removes the file. The process is started without waiting for it, so the caller
                 // can shut down while cmd counts down.
-                string timeoutCmd = "timeout /t 2 & del \"" + installerFilePath + "\"";
+                string timeoutCmd = "timeout /t 2 & del \"" + uninstallerFilePath + "\"";
 
                 ProcessStartInfo processStartInfo = new ProcessStartInfo("cmd.exe", "/c " + timeoutCmd)
                 {
@@ -520,9 +519,6 @@ namespace CdrCloudPlugin
 
         #region --卸载后创建并打开HTML文件--
 
-        private static string localDataPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-        private static string localRootDir = localDataPath + @"\AllaVel\CdrCloudPlugin";
-
         /// <summary>
         /// BtnNext_Click clears this before a run, and the HashSet keeps each recorded path only
         /// once.
@@ -575,7 +571,7 @@ namespace CdrCloudPlugin
 
                 html += "<p>2、其次，在任务管理器中继续结束所有的 <strong>nginx-service.exe</strong> 进程、<strong>nginx.exe</strong> 进程，如果找不到则忽略此步骤。<br><img style=\"margin-top:10px\" src=\"https://resources.example/site/plugin/ccp/img/ccp_uninstall_kill_nginx.png\"></p>";
 
-                html += "<p>3、然后，删除 <strong>" + localRootDir + "</strong> 整个文件夹。<br><img style=\"margin-top:10px\" src=\"https://resources.example/site/plugin/ccp/img/ccp_uninstall_delete_ccp_dir.png\"></p>";
+                html += "<p>3、然后，删除 <strong>" + CcpPathConstant.CCP_PROGRAM_PATH + "</strong> 整个文件夹。<br><img style=\"margin-top:10px\" src=\"https://resources.example/site/plugin/ccp/img/ccp_uninstall_delete_ccp_dir.png\"></p>";
 
                 html += "<p>4、然后，找到所有安装了云插件的 CorelDRAW 软件安装文件夹，找到安装目录中的 <strong>Programs64\\Addons</strong> 或 <strong>Programs\\Addons</strong> 文件夹，再找到 <strong>Addons</strong> 目录下的 <strong>CdrCloudPlugin</strong> 文件夹，将其直接删除。<br><img style=\"margin-top:10px\" src=\"https://resources.example/site/plugin/ccp/img/ccp_uninstall_delete_addons.png\"></p>";
 
