@@ -535,7 +535,7 @@ namespace CdrCloudPlugin
             try
             {
 
-                string filePath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "超平面云插件_卸载帮助.html");
+                string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "超平面云插件_卸载帮助.html");
 
                 string html = "";
                 html += "<html lang=\"zh-Hans\">";
@@ -586,7 +586,7 @@ namespace CdrCloudPlugin
                 html += "</body>";
                 html += "</html>";
 
-                System.IO.File.WriteAllText(filePath, html);
+                File.WriteAllText(filePath, html);
 
                 HttpUrlUtil.OpenUrl(filePath);
             }

@@ -31,8 +31,7 @@ namespace CdrCloudPlugin
             ServiceController[] services = ServiceController.GetServices();  //从计算机获取所有服务
             // Equals here is ordinal and case-sensitive, so the name must match the registered
             // service name exactly.
-            bool contains = services.Any(service => service.ServiceName.Equals(serviceName));
-            return contains;
+            return services.Any(service => service.ServiceName.Equals(serviceName));
         }
 
         /// <summary>
