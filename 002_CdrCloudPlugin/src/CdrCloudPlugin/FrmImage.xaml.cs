@@ -15,7 +15,7 @@ using NLog;
 namespace CdrCloudPlugin
 {
     /// <summary>
-    /// CustomMessageBox1.xaml 的交互逻辑
+    /// FrmImage.xaml 的交互逻辑
     /// </summary>
     public partial class FrmImage : Window
     {
