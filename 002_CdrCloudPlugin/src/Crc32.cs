@@ -14,17 +14,17 @@ public static class Crc32
 	{
 		uint crc = 0u;
 		byte* bytes = (byte*)pointer.ToPointer();
-		for (int index = 0; (long)index < (long)((ulong)length); index++)
+		for (int index = 0; index < length; index++)
 		{
-			crc = Crc32.table[(int)((bytes[index] ^ crc) & 255u)] ^ crc >> 8;
+			crc = table[(int)((bytes[index] ^ crc) & 255u)] ^ crc >> 8;
 		}
 		return ~crc;
 	}
 
 	static Crc32()
 	{
-		Crc32.table = new uint[256];
-		for (int i = 0; i < Crc32.table.Length; i++)
+		table = new uint[256];
+		for (int i = 0; i < table.Length; i++)
 		{
 			uint value = (uint)i;
 			for (int bit = 0; bit < 8; bit++)
@@ -38,7 +38,7 @@ public static class Crc32
 					value >>= 1;
 				}
 			}
-			Crc32.table[i] = value;
+			table[i] = value;
 		}
 	}
 
@@ -57,7 +57,7 @@ public class Scrambler
     {
         uint result = value ^ state;
         state = (state << 7 | state >> 25) ^ result;
-        return  result;
+        return result;
     }
 
     public Scrambler()

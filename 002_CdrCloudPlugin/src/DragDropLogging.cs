@@ -11,5 +11,5 @@ class DragDropLogging
     /// <summary>
     /// Holds the drag-and-drop library's assembly name as a constant.
     /// </summary>
-    private const string CSHARP = "GongSolutions.Wpf.DragDrop";
+    private const string DragDropAssemblyName = "GongSolutions.Wpf.DragDrop";
 }

@@ -28,7 +28,7 @@ internal static class ImportResolver
 			for (int i = 0; i < ImportResolver.records.Length; i++)
 			{
 				NativeLayouts.WideRecord record = ImportResolver.records[i];
-				if (rva < record.DB316583)
+				if (rva < record.VirtualAddress)
 				{
 					if (i == 0)
 					{
@@ -36,11 +36,11 @@ internal static class ImportResolver
 					}
 					break;
 				}
-				if (rva < record.DB316583 + record.bci)
+				if (rva < record.VirtualAddress + record.VirtualSize)
 				{
-					// For example, a record at 8192 with bci 4096 and bck 1024 maps rva 8208 to
-					// 1040.
-					offset = record.bck + rva - record.DB316583;
+					// For example, a record at 8192 with VirtualSize 4096 and PointerToRawData 1024 maps
+					// rva 8208 to 1040.
+					offset = record.PointerToRawData + rva - record.VirtualAddress;
 					break;
 				}
 			}
@@ -49,6 +49,6 @@ internal static class ImportResolver
 				throw new BadImageFormatException();
 			}
 		}
-		return new IntPtr(ImportResolver.imageBase + (long)((ulong)offset));
+		return new IntPtr(ImportResolver.imageBase + offset);
 	}
 }

@@ -7,12 +7,12 @@ public partial class Interpreter
         public override nuint ToUIntPtr()
         {
             // The uint cast zero-extends negative values on 64-bit processes.
-            return new UIntPtr((uint)DCAB3BB5);
+            return new UIntPtr((uint)intValue);
         }
 
         public override object GetValue()
         {
-            return DCAB3BB5;
+            return intValue;
         }
 
         /// <summary>
@@ -75,24 +75,24 @@ public partial class Interpreter
 
         public override bool ToBoolean()
         {
-            return DCAB3BB5 != 0;
+            return intValue != 0;
         }
 
         public override void SetValue(object source)
         {
             // Convert.ToInt32 throws on values outside the int range and rounds fractional input
             // to the nearest even integer.
-            DCAB3BB5 = Convert.ToInt32(source);
+            intValue = Convert.ToInt32(source);
         }
 
         public override sbyte ToSByte()
         {
-            return (sbyte)DCAB3BB5;
+            return (sbyte)intValue;
         }
 
         public override long ToInt64()
         {
-            return DCAB3BB5;
+            return intValue;
         }
 
         public static StackValue ShiftLeft(StackValue left, StackValue right)
@@ -105,7 +105,7 @@ public partial class Interpreter
 
         public override int ToInt32()
         {
-            return DCAB3BB5;
+            return intValue;
         }
 
         public static StackValue ShiftRight(StackValue left, StackValue right)
@@ -154,27 +154,27 @@ public partial class Interpreter
         /// </summary>
         public override ulong ToUInt64()
         {
-            return (uint)DCAB3BB5;
+            return (uint)intValue;
         }
 
         public override uint ToUInt32()
         {
-            return (uint)DCAB3BB5;
+            return (uint)intValue;
         }
 
         public override short ToInt16()
         {
-            return (short)DCAB3BB5;
+            return (short)intValue;
         }
 
         public override byte ToByte()
         {
-            return (byte)DCAB3BB5;
+            return (byte)intValue;
         }
 
         public override char ToChar()
         {
-            return (char)DCAB3BB5;
+            return (char)intValue;
         }
 
         /// <summary>
@@ -195,7 +195,7 @@ public partial class Interpreter
 
         public override nint ToIntPtr()
         {
-            return new IntPtr(DCAB3BB5);
+            return new IntPtr(intValue);
         }
     }
 

@@ -17,7 +17,7 @@ internal static class RvaMapper
             for (int i = 0; i < table.Length; i++)
             {
                 NativeStructs.SectionEntry section = table[i];
-                if (rva < section.dxk)
+                if (rva < section.VirtualAddress)
                 {
                     if (i == 0)
                     {
@@ -25,10 +25,11 @@ internal static class RvaMapper
                     }
                     break;
                 }
-                if (rva < section.dxk + section.dxj)
+                if (rva < section.VirtualAddress + section.VirtualSize)
                 {
-                    // With dxk 0x1000 and CC921D84 0x400, RVA 0x1010 becomes offset 0x410.
-                    offset = section.CC921D84 + rva - section.dxk;
+                    // With VirtualAddress 0x1000 and PointerToRawData 0x400, RVA 0x1010 becomes
+                    // offset 0x410.
+                    offset = section.PointerToRawData + rva - section.VirtualAddress;
                     break;
                 }
             }

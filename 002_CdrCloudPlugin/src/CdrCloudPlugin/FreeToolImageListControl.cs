@@ -32,7 +32,7 @@ namespace CdrCloudPlugin
         private string pluginDescribe = "";
         private string memberPluginCode = "";
         private long displayOrder = 0;
-        private string bottomDescibe = "";
+        private string bottomDescribe = "";
         private BitmapImage image;
 
         public event PropertyChangedEventHandler PropertyChanged;

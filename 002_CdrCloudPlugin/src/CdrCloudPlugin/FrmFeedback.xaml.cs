@@ -34,7 +34,7 @@ namespace CdrCloudPlugin
         /// <summary>
         /// html 页面
         /// </summary>
-        string pluginComHmtl = "";
+        string pluginComHtml = "";
         /// <summary>
         /// js 方法名
         /// </summary>
