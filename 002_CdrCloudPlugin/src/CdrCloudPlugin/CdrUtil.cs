@@ -17,7 +17,7 @@ namespace CdrCloudPlugin
     /// </summary>
     public class CdrUtil
     {
-        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+        private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
         private static Dictionary<string, string> valueCache;
     }
 }

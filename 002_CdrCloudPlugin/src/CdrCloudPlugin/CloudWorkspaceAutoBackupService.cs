@@ -12,7 +12,7 @@ namespace CdrCloudPlugin
     {
         #region 常量
 
-        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+        private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
         private static readonly object lockObj = new object();
         private static readonly TimeSpan DebounceInterval;
         private static readonly TimeSpan IdleWindow;

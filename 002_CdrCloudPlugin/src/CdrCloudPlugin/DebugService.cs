@@ -9,7 +9,7 @@ namespace CdrCloudPlugin
 {
     public class DebugService
     {
-        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+        private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
 
     }
 }

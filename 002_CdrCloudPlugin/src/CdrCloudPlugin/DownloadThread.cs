@@ -13,7 +13,7 @@ namespace CdrCloudPlugin
     /// </summary>
     public class DownloadThread
     {
-        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+        private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
         private CountdownEvent countdownEvent;
         private string originInstallPath;
 

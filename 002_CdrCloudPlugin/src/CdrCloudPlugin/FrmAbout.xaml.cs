@@ -21,7 +21,7 @@ namespace CdrCloudPlugin
     /// </summary>
     public partial class FrmAbout : Window
     {
-        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+        private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
         private Corel.Interop.VGCore.Application corelApp;
         private string debugText;
     }

@@ -12,7 +12,7 @@ namespace CdrCloudPlugin
     /// </summary>
     public partial class FrmAddPlugin : Window
     {
-        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+        private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
         public static readonly int DEFUALT_PAGE_SIZE;
         private string selectedGroupCode;
         private string selectedSortField;

@@ -9,7 +9,7 @@ namespace CdrCloudPlugin
 {
     public class FrmAddPluginCategoryHelper
     {
-        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+        private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
         private static readonly List<Rectangle> categoryRectangles = new List<Rectangle>();
     }
 }

@@ -8,7 +8,7 @@ namespace CdrCloudPlugin
 {
     public class FrmAddPluginIconHelper
     {
-        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+        private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
         private static ConcurrentDictionary<string, byte[]> iconCache = new ConcurrentDictionary<string, byte[]>();
     }
 }

@@ -5,6 +5,6 @@ namespace CdrCloudPlugin
 {
     public class FrmAddPluginSaveHelper
     {
-        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+        private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
     }
 }

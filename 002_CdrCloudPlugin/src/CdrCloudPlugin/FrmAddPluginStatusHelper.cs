@@ -8,7 +8,7 @@ namespace CdrCloudPlugin
 {
     public class FrmAddPluginStatusHelper
     {
-        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+        private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
         private static Dictionary<string, CdrCloudPluginListVo> statusCache = new Dictionary<string, CdrCloudPluginListVo>();
     }
 }

@@ -12,7 +12,7 @@ namespace CdrCloudPlugin
     /// </summary>
     public partial class FrmCloudSpace : Window
     {
-        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+        private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
         private readonly ObservableCollection<MemberCdrCloudWorkspaceDto> workspaces = new ObservableCollection<MemberCdrCloudWorkspaceDto>();
         private string currentKeyword;
         private bool isLoading;

@@ -14,7 +14,7 @@ namespace CdrCloudPlugin
     /// </summary>
     public partial class FrmCloudWorkspaceHistory : Window
     {
-        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+        private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
         private readonly MemberCdrCloudWorkspaceDto workspace;
         private readonly Action onRestored;
         private readonly ObservableCollection<MemberCdrCloudWorkspaceHistoryDto> historyList = new ObservableCollection<MemberCdrCloudWorkspaceHistoryDto>();

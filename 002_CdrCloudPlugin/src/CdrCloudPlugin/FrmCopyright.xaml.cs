@@ -7,6 +7,6 @@ namespace CdrCloudPlugin
     /// </summary>
     public partial class FrmCopyright : Window
     {
-        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+        private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
     }
 }

@@ -12,7 +12,7 @@ namespace CdrCloudPlugin
     /// </summary>
     public partial class FrmDailyTip : Window
     {
-        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+        private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
         private List<CcpDailyTipDto> tips;
         private int currentIndex;
         private static readonly string tipSection;

@@ -6,7 +6,7 @@ namespace CdrCloudPlugin
 {
     public class LoggingHelper
     {
-        private static readonly NLog.Logger logger = AutomaticCategoryNlog.GetCurrentClassLogger();
+        private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
         private static readonly object lockUnlockPwd = new object();
         private static string lastUnlockPwd;
 
