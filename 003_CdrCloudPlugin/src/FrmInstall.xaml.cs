@@ -192,16 +192,16 @@ namespace CdrCloudPlugin
                     // OrderBy is stable, so versions with the same major number keep their merge
                     // order. Only the first item keeps the 5-pixel top margin from
                     // CreateCdrListBoxItem; later items get a zero top margin.
-                    int ii = 1;
+                    int itemNumber = 1;
                     foreach (var kvp in dicSortAsc)
                     {
                         ListBoxItem item = kvp.Key;
-                        if (ii > 1)
+                        if (itemNumber > 1)
                         {
                             item.Margin = new Thickness(5, 0, 5, 0);
                         }
                         this.ListCdrVersion.Items.Add(item);
-                        ii++;
+                        itemNumber++;
                     }
                     lblTip.Visibility = Visibility.Visible;
                 }
@@ -553,7 +553,7 @@ namespace CdrCloudPlugin
         {
             // The Tag carries the whole DTO; OpenFileLocation_Click and CheckInstall both read it
             // back.
-            ListBoxItem listBoxItme = new ListBoxItem
+            ListBoxItem listBoxItem = new ListBoxItem
             {
                 Tag = path,
                 Margin = new Thickness(5, 5, 5, 0),
@@ -601,16 +601,16 @@ namespace CdrCloudPlugin
             // CheckInstall joins this folder with the exe name, so it must stay a folder without a
             // trailing separator.
             chk.Tag = path.programPath;
-            listBoxItme.Content = chk;
+            listBoxItem.Content = chk;
             // Under a program folder ending in "Addons" a fixed folder name is used; otherwise the
             // constant folder name is used. The result only feeds the existence check below, and
             // the box ends up checked on either branch.
-            string whatdn = CcpPathConstant.CCP_FOLDER_NAME;
+            string addonFolderName = CcpPathConstant.CCP_FOLDER_NAME;
             if (path.programPath.EndsWith("\\Addons", StringComparison.OrdinalIgnoreCase) || path.programPath.EndsWith("/Addons", StringComparison.OrdinalIgnoreCase))
             {
-                whatdn = "CdrCloudPlugin";
+                addonFolderName = "CdrCloudPlugin";
             }
-            string ccpPath = Path.Combine(path.programPath, whatdn);
+            string ccpPath = Path.Combine(path.programPath, addonFolderName);
             if (Directory.Exists(ccpPath))
             {
                 chk.IsChecked = true;
@@ -623,11 +623,11 @@ namespace CdrCloudPlugin
             // through the menu's PlacementTarget.
             MenuItem menuItem = new MenuItem { Header = "打开所在位置" };
             menuItem.Click += OpenFileLocation_Click;
-            ContextMenu ccs = new ContextMenu();
-            ccs.Items.Add(menuItem);
-            listBoxItme.ContextMenu = ccs;
+            ContextMenu contextMenu = new ContextMenu();
+            contextMenu.Items.Add(menuItem);
+            listBoxItem.ContextMenu = contextMenu;
 
-            return listBoxItme;
+            return listBoxItem;
         }
 
         /// <summary>
@@ -694,12 +694,12 @@ namespace CdrCloudPlugin
                 // Exceptions thrown inside this callback are not caught by the surrounding try.
                 this.Dispatcher.BeginInvoke((Action)(() =>
                 {
-                    var listBox = ListCdrVersion.Items;
-                    if (listBox != null)
+                    var items = ListCdrVersion.Items;
+                    if (items != null)
                     {
-                        foreach (ListBoxItem planetItem in listBox)
+                        foreach (ListBoxItem listBoxItem in items)
                         {
-                            var chkUiList = WpfWindowUtil.GetChildObjects<CheckBox>(planetItem, typeof(CheckBox));
+                            var chkUiList = WpfWindowUtil.GetChildObjects<CheckBox>(listBoxItem, typeof(CheckBox));
                             if (chkUiList != null && chkUiList.Count > 0)
                             {
                                 foreach (var chkUi in chkUiList)
@@ -772,11 +772,11 @@ namespace CdrCloudPlugin
         /// </summary>
         private ListBoxItem CreateLoadingItem()
         {
-            ListBoxItem listBoxItme = new ListBoxItem { Margin = new Thickness(5, 5, 5, 0) };
+            ListBoxItem listBoxItem = new ListBoxItem { Margin = new Thickness(5, 5, 5, 0) };
             WrapPanel panel = new WrapPanel();
             // The icon is loaded by a relative URI from the application's resources and drawn at
             // 16×16 with high-quality scaling.
-            Image completed_icon = new Image
+            Image loadingIcon = new Image
             {
                 Source = new BitmapImage(new Uri("Resources/icon_arrow_right_16x16.png", UriKind.Relative)),
                 Visibility = Visibility.Visible,
@@ -785,13 +785,13 @@ namespace CdrCloudPlugin
                 Margin = new Thickness(0, 0, 0, 0)
             };
             // 图片缩小显示
-            System.Windows.Media.RenderOptions.SetBitmapScalingMode(completed_icon, System.Windows.Media.BitmapScalingMode.HighQuality);
+            RenderOptions.SetBitmapScalingMode(loadingIcon, BitmapScalingMode.HighQuality);
 
             Label titleLabel = new Label { Content = "正在加载CDR软件列表，请稍后...", HorizontalContentAlignment = HorizontalAlignment.Center, Foreground = Brushes.Gray };
-            panel.Children.Add(completed_icon);
+            panel.Children.Add(loadingIcon);
             panel.Children.Add(titleLabel);
-            listBoxItme.Content = panel;
-            return listBoxItme;
+            listBoxItem.Content = panel;
+            return listBoxItem;
         }
 
         /// <summary>
@@ -812,10 +812,10 @@ namespace CdrCloudPlugin
                 }
                 // 隐藏当前窗体，打开下一个状态显示的窗体
                 this.Hide();
-                FrmInstallStatus sats = new FrmInstallStatus(ListCdrVersion);
+                FrmInstallStatus statusWindow = new FrmInstallStatus(ListCdrVersion);
                 // ShowDialog blocks until the status window closes, so the finally block runs only
                 // after that.
-                sats.ShowDialog();
+                statusWindow.ShowDialog();
             }
             catch (Exception ex)
             {
