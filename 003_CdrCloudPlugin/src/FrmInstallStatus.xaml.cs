@@ -150,14 +150,14 @@ namespace CdrCloudPlugin
                 checkGatewayTimer = new DispatcherTimer();
                 // Step 1 is started right away; steps 2 and 3 only get their handlers and
                 // intervals here.
-                checkGatewayTimer.Tick += Step1Timer_Tick;
+                checkGatewayTimer.Tick += CheckGatewayTimer_Tick;
                 checkGatewayTimer.Interval = new TimeSpan(0, 0, 0, 0, 200);
                 checkGatewayTimer.Start();
 
                 // 开启计时器2
                 installGatewayTimer = new DispatcherTimer();
-                installGatewayTimer.Tick += Step2Timer_Tick;
-                // Not started here. Step1Timer_Tick starts it after the gateway check.
+                installGatewayTimer.Tick += InstallGatewayTimer_Tick;
+                // Not started here. CheckGatewayTimer_Tick starts it after the gateway check.
                 installGatewayTimer.Interval = new TimeSpan(0, 0, 0, 0, 200);
 
                 // 开启计时器3
@@ -261,7 +261,7 @@ namespace CdrCloudPlugin
         /// <summary>
         /// 步骤1：检查网关服务的运行状况
         /// </summary>
-        private void Step1Timer_Tick(object sender, EventArgs e)
+        private void CheckGatewayTimer_Tick(object sender, EventArgs e)
         {
             // 关闭计时器
             checkGatewayTimer.Stop();
@@ -295,7 +295,7 @@ namespace CdrCloudPlugin
         /// <summary>
         /// 步骤2：安装网关服务
         /// </summary>
-        private void Step2Timer_Tick(object sender, EventArgs e)
+        private void InstallGatewayTimer_Tick(object sender, EventArgs e)
         {
             // 关闭计时器
             installGatewayTimer.Stop();
@@ -358,7 +358,7 @@ namespace CdrCloudPlugin
                         ReleaseCcpSdk();
 
                         // 写入安装日志
-                        SuccessCcpInstallDir();
+                        SuccessInstallEventFile();
 
                         // 安装标志、设备标志、安装时间
                         SuccessInstallFlagFile();
@@ -476,8 +476,8 @@ namespace CdrCloudPlugin
                 ReleaseEmbeddedFile(prefix + "超平面CDR诊断工具.exe", CcpPathConstant.CCP_SYSTEM_PATH + "\\超平面CDR诊断工具.exe");
 
                 // 释放7z.exe 和 7z.dll
-                ReleaseAndValidateEmbeddedFile(prefix + "7z.exe", CcpPathConstant.CCP_MODULE_PATH + "\\common\\7z.exe");
-                ReleaseAndValidateEmbeddedFile(prefix + "7z.dll", CcpPathConstant.CCP_MODULE_PATH + "\\common\\7z.dll");
+                ReleaseAndValidateEmbeddedFile(prefix + "7z.exe", CcpPathConstant.CCP_MODULE_COMMON_PATH + "\\7z.exe");
+                ReleaseAndValidateEmbeddedFile(prefix + "7z.dll", CcpPathConstant.CCP_MODULE_COMMON_PATH + "\\7z.dll");
 
                 // Collects every plugin folder that exists after its version is processed; the
                 // list is later written by WriteCcpInstallDir.
@@ -508,14 +508,13 @@ namespace CdrCloudPlugin
                     var ccpPluginPath = Path.Combine(cdrProgramPath, ccpFolderName); // CCP插件路径
 
                     // 是否选择安装了CorelDraw?
-                    var cb = (CheckBox)item.Content;
-                    var isChecked = cb.IsChecked;
+                    var checkBox = (CheckBox)item.Content;
+                    var isChecked = checkBox.IsChecked;
                     // A null IsChecked, the indeterminate third state of the check box, is treated
                     // the same as unchecked.
                     if (isChecked != null)
                     {
-                        var @checked = isChecked.Value;
-                        if (@checked)
+                        if (isChecked.Value)
                         {
                             // 记录日志
                             LogUtil.LogMessage("开始安装云插件程序到 " + cdrVersionName + "，CDR根路径：" + cdrProgramPath + "，插件路径：" + ccpPluginPath);
@@ -622,8 +621,8 @@ namespace CdrCloudPlugin
                 if (cdrAddonsPath.Count > 0)
                 {
                     // 将列表（List<string>）转换为换行分隔的字符串
-                    var accountPath = string.Join("\n", cdrAddonsPath);
-                    File.WriteAllText(CcpPathConstant.CCP_SYSTEM_PATH + "\\ccp_addon_installed_path.txt", accountPath);
+                    var installedPaths = string.Join("\n", cdrAddonsPath);
+                    File.WriteAllText(CcpPathConstant.CCP_SYSTEM_PATH + "\\ccp_addon_installed_path.txt", installedPaths);
                 }
             }
             catch (Exception ex)
@@ -635,7 +634,7 @@ namespace CdrCloudPlugin
         /// <summary>
         /// 写入安装成功日志
         /// </summary>
-        private void SuccessCcpInstallDir()
+        private void SuccessInstallEventFile()
         {
             // 记录日志
             LogUtil.LogMessage("开始写入安装日志文件...");
@@ -719,14 +718,14 @@ namespace CdrCloudPlugin
                 LogUtil.LogMessage("开始写入设备标志文件...");
 
                 var machineCode = AppManager.machineCode;
-                var deleteCcpAccountGuid = "ccp_m_e8c8d3ffa2e44a12809539bf67d33485.txt";
+                var machineCodeFileName = "ccp_m_e8c8d3ffa2e44a12809539bf67d33485.txt";
 
-                var deleteCcpAccountPath = $"{CcpPathConstant.CCP_SYSTEM_PATH}\\{deleteCcpAccountGuid}";
+                var machineCodeFilePath = $"{CcpPathConstant.CCP_SYSTEM_PATH}\\{machineCodeFileName}";
 
                 try
                 {
                     // 写入新设备标志文件
-                    File.WriteAllText(deleteCcpAccountPath, machineCode);
+                    File.WriteAllText(machineCodeFilePath, machineCode);
                 }
                 catch (Exception ex)
                 {
@@ -774,17 +773,17 @@ namespace CdrCloudPlugin
                 LogUtil.LogMessage("开始写入推荐码文件...");
 
                 // 提取安装程序自身所在目录，判断是否包含推荐码文件
-                var inviteCodeDir = Process.GetCurrentProcess().MainModule.FileName;
-                var dirInfo = new DirectoryInfo(inviteCodeDir.Substring(0, inviteCodeDir.LastIndexOf("\\")));
+                var installerExePath = Process.GetCurrentProcess().MainModule.FileName;
+                var dirInfo = new DirectoryInfo(installerExePath.Substring(0, installerExePath.LastIndexOf("\\")));
 
                 if (dirInfo.Exists)
                 {
                     // Only the first matching file is used. GetFiles does not promise any order,
                     // so with several .rcode files the one chosen is not fixed.
-                    var rcodefiles = dirInfo.GetFiles("*.rcode");
-                    if (rcodefiles != null && rcodefiles.Length > 0)
+                    var rcodeFiles = dirInfo.GetFiles("*.rcode");
+                    if (rcodeFiles != null && rcodeFiles.Length > 0)
                     {
-                        var rcodeFile = rcodefiles[0];
+                        var rcodeFile = rcodeFiles[0];
                         var targetPath = CcpPathConstant.CCP_SYSTEM_PATH + "\\" + rcodeFile.Name;
 
                         // 复制到ccp文件夹内
@@ -839,7 +838,7 @@ namespace CdrCloudPlugin
 
             // Disposing the BufferedStream also closes the underlying resource stream.
             using (var stream = new BufferedStream(sourceStream))
-            using (var sourceFs = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None))
+            using (var targetStream = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None))
             {
                 // Copies in 80 KB chunks until Read returns 0. For example, a 200 000 byte
                 // resource takes three reads of data (81920, 81920 and 36160 bytes) and a fourth
@@ -848,9 +847,9 @@ namespace CdrCloudPlugin
                 int bytesRead;
                 while ((bytesRead = stream.Read(buffer, 0, buffer.Length)) > 0)
                 {
-                    sourceFs.Write(buffer, 0, bytesRead);
+                    targetStream.Write(buffer, 0, bytesRead);
                 }
-                sourceFs.Flush();
+                targetStream.Flush();
             }
         }
 
