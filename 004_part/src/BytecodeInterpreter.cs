@@ -245,7 +245,7 @@ public partial class BytecodeInterpreter
 
         public override StackValue Clone() => new ArrayElementAccessor(array, index);
 
-        public override void SetValue(object AC8C0A15)
+        public override void SetValue(object value)
         {
             // Array.SetValue throws on narrowing, such as a long stored into an int[], so numeric
             // element types are converted first. Convert throws OverflowException when the value
@@ -253,35 +253,35 @@ public partial class BytecodeInterpreter
             switch (Type.GetTypeCode(GetTargetType()))
             {
                 case TypeCode.SByte:
-                    AC8C0A15 = Convert.ToSByte(AC8C0A15);
+                    value = Convert.ToSByte(value);
                     break;
                 case TypeCode.Byte:
-                    AC8C0A15 = Convert.ToByte(AC8C0A15);
+                    value = Convert.ToByte(value);
                     break;
                 case TypeCode.Char:
-                    AC8C0A15 = Convert.ToChar(AC8C0A15);
+                    value = Convert.ToChar(value);
                     break;
                 case TypeCode.Int16:
-                    AC8C0A15 = Convert.ToInt16(AC8C0A15);
+                    value = Convert.ToInt16(value);
                     break;
                 case TypeCode.UInt16:
-                    AC8C0A15 = Convert.ToUInt16(AC8C0A15);
+                    value = Convert.ToUInt16(value);
                     break;
                 case TypeCode.Int32:
-                    AC8C0A15 = Convert.ToInt32(AC8C0A15);
+                    value = Convert.ToInt32(value);
                     break;
                 case TypeCode.UInt32:
-                    AC8C0A15 = Convert.ToUInt32(AC8C0A15);
+                    value = Convert.ToUInt32(value);
                     break;
                 case TypeCode.Int64:
-                    AC8C0A15 = Convert.ToInt64(AC8C0A15);
+                    value = Convert.ToInt64(value);
                     break;
                 case TypeCode.UInt64:
-                    AC8C0A15 = Convert.ToUInt64(AC8C0A15);
+                    value = Convert.ToUInt64(value);
                     break;
             }
 
-            array.SetValue(AC8C0A15, index);
+            array.SetValue(value, index);
         }
 
         public override object GetValue() =>

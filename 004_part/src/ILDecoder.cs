@@ -37,10 +37,10 @@ public partial class ILDecoder
 		/// </summary>
 		public void AssignSlot(int ElementId, int LogicalId, byte InputRegister, int OutputRegister, int Address)
 		{
-			DAAC00BB entry = null;
+			SlotEntry entry = null;
 			for (int i = 0; i < items.Count; i++)
 			{
-				DAAC00BB candidate = items[i];
+				SlotEntry candidate = items[i];
 				if (candidate.GetPrimaryKey() == ElementId && candidate.GetSecondaryKey() == LogicalId)
 				{
 					entry = candidate;
@@ -51,7 +51,7 @@ public partial class ILDecoder
 			// sorted by CompareKeys. If it is not less than any item, it is appended at the end.
 			if (entry == null)
 			{
-				entry = new DAAC00BB(ElementId, LogicalId);
+				entry = new SlotEntry(ElementId, LogicalId);
 				bool inserted = false;
 				for (int i = 0; i < items.Count; i++)
 				{

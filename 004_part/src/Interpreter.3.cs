@@ -26,13 +26,13 @@ public partial class Interpreter {
         public override void SetObject(object value) {
             // Convert.ToByte throws OverflowException for values outside 0..255, such as 300. A
             // null argument yields 0.
-            FEAB911F = Convert.ToByte(value);
+            byteValue = Convert.ToByte(value);
         }
         public override ushort ToUInt16() {
-            return FEAB911F;
+            return byteValue;
         }
         public ByteValue(byte value) {
-            FEAB911F = value;
+            byteValue = value;
         }
     }
 
