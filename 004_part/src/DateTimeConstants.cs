@@ -12,9 +12,9 @@ internal class DateTimeConstants
     /// <summary>
     /// Each shift is the sum of the widths below it: 12, then 12 + 5 = 17, then 12 + 5 + 5 = 22.
     /// </summary>
-    private const int WorkerIdShift = 12;
-    private const int DatacenterIdShift = 17;
-    private const int TimestampLeftShift = 22;
+    private const int WorkerIdShift = SequenceBits;
+    private const int DatacenterIdShift = SequenceBits + WorkerIdBits;
+    private const int TimestampLeftShift = DatacenterIdShift + DatacenterIdBits;
     private const long SequenceMask = 4095L;
 
     private long _workerId;

@@ -10,9 +10,9 @@ internal class PackedKeyDate
     private const int SequenceBits = 12;
     private const long MaxWorkerId = 31L;
     private const long MaxDatacenterId = 31L;
-    private const int WorkerIdShift = 12;
-    private const int DatacenterIdShift = 17;
-    private const int TimestampShift = 22;
+    private const int WorkerIdShift = SequenceBits;
+    private const int DatacenterIdShift = SequenceBits + WorkerIdBits;
+    private const int TimestampShift = DatacenterIdShift + DatacenterIdBits;
     private const long SequenceMask = 4095L;
 
     private long workerId;
